@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+
+namespace ZENVATRA {
+    static class Program {
+        [STAThread]
+        static void Main(string[] args) {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new FrmMain(args));
+        }
+    }
+}
