@@ -20,7 +20,7 @@ namespace ZENVATRA
                     int col = INDEF_ST2_CONFTYPE7_HEADER_POS.Col + iCount;
                     if (sheet.Cell(INDEF_ST2_CONFTYPE7_HEADER_POS.Row, col).Value.ToString() != INDEF_ST2_CONFTYPE7_ITEM[iCount].ItemName)
                     {
-                        MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine + sheetName + "シートのレイアウト[項目]が不正です。", ClsComLib.AppName,MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine + sheetName + "シートのレイアウト[項目]が不正です。", ClsComLib.COM_TITLE,MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -43,7 +43,7 @@ namespace ZENVATRA
                 //重複チェック
                 if(!headerSet.Add(header))
                 {
-                    MessageBox.Show("属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine + Environment.NewLine + INDEF_ST2_CONFTYPE7_ITEM[0].ItemName + "の値が重複しています。(" + iRow + "行目)", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine + Environment.NewLine + INDEF_ST2_CONFTYPE7_ITEM[0].ItemName + "の値が重複しています。(" + iRow + "行目)", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 confType7InDef.SetItemHeader(header, detail);
@@ -64,7 +64,7 @@ namespace ZENVATRA
                     int col = INDEF_ST1_CONFTYPE8_HEADER1_POS.Col + iCount;
                     if (sheet.Cell(INDEF_ST1_CONFTYPE8_HEADER1_POS.Row, col).Value.ToString() != INDEF_ST1_CONFTYPE8_ITEM1[iCount].ItemName)
                     {
-                        MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine + sheetName + "のレイアウト[共通ID]が不正です。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine + sheetName + "のレイアウト[共通ID]が不正です。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -317,7 +317,7 @@ namespace ZENVATRA
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             return true;
@@ -330,7 +330,7 @@ namespace ZENVATRA
                 int col = OUTTMP_ST_CONFTYPE1_HEADER_POS.Col + iCount;
                 if (sheet.Cell(OUTTMP_ST_CONFTYPE1_HEADER_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE1_ITEM[iCount].ItemName)
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウトと一致していません。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウトと一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -350,7 +350,7 @@ namespace ZENVATRA
                 {
                     if (itemId == "CM0000001")
                     {
-                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "共通IDの値が設定されていないファイルです。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "共通IDの値が設定されていないファイルです。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     continue;
@@ -363,7 +363,7 @@ namespace ZENVATRA
             }
             if(!confType1ConfValue.IsExistItem("CM0000001"))
             {
-                MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "共通IDが設定されていないファイルです。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "共通IDが設定されていないファイルです。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             return true;
@@ -378,7 +378,7 @@ namespace ZENVATRA
                 int col = OUTTMP_ST_CONFTYPE2_HEADER_POS.Col + iCount;
                 if (sheet.Cell(OUTTMP_ST_CONFTYPE2_HEADER_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE2_ITEM[iCount].ItemName)
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウトと一致していません。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウトと一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -449,7 +449,7 @@ namespace ZENVATRA
                     }
                     if (!isOldFormat)
                     {
-                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[共通ID]と一致していません。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[共通ID]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -462,7 +462,7 @@ namespace ZENVATRA
                     int col = INDEF_ST1_CONFTYPE3_HEADER2_POS.Col + iCount;
                     if (sheet.Cell(INDEF_ST1_CONFTYPE3_HEADER2_POS.Row, col).Value.ToString() != INDEF_ST1_CONFTYPE3_ITEM2[iCount].ItemName)
                     {
-                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細]と一致していません。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -474,7 +474,7 @@ namespace ZENVATRA
                     int col = INDEF_ST1_CONFTYPE3_HEADER2_POS.Col + iCount;
                     if (sheet.Cell(INDEF_ST1_CONFTYPE3_HEADER2_POS.Row - 1, col).Value.ToString() != INDEF_ST1_CONFTYPE3_OLDITEM2[iCount].ItemName)
                     {
-                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細]と一致していません。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -506,13 +506,13 @@ namespace ZENVATRA
                 confType3keyCount++;
                 if (!confType3ConfValue.SetConfValue(confType3Key, attribe, false))
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウトの対象地質No/調査基準1No/調査基準2Noと一致していません。(" + iRow + "行目)", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウトの対象地質No/調査基準1No/調査基準2Noと一致していません。(" + iRow + "行目)", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
             if (confType3ConfValue.GetConfType3keyCount() != confType3keyCount)
             {
-                MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウトの対象地質No/調査基準1No/調査基準2Noの数と一致していません。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウトの対象地質No/調査基準1No/調査基準2Noの数と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             return true;
@@ -534,7 +534,7 @@ namespace ZENVATRA
                 int row = INDEF_ST1_CONFTYPE4_HEADER1_POS.Row + iCount;
                 if (sheet.Cell(row, INDEF_ST1_CONFTYPE4_HEADER1_POS.Col).Value.ToString() != INDEF_ST1_CONFTYPE4_ITEM1[iCount].ItemName)
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[共通ID]と一致していません。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[共通ID]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -544,7 +544,7 @@ namespace ZENVATRA
                 int row = INDEF_ST1_CONFTYPE4_HEADER2_POS.Row + iCount;
                 if (sheet.Cell(row, INDEF_ST1_CONFTYPE4_HEADER2_POS.Col).Value.ToString() != INDEF_ST1_CONFTYPE4_ITEM2[iCount].ItemName)
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[名称]と一致していません。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[名称]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -554,7 +554,7 @@ namespace ZENVATRA
                 int col = INDEF_ST1_CONFTYPE4_HEADER3_POS.Col + iCount;
                 if (sheet.Cell(INDEF_ST1_CONFTYPE4_HEADER3_POS.Row, col).Value.ToString().Replace(Environment.NewLine,"\n").Replace("\n", Environment.NewLine) != confType4InDef.GetItemHeader(INDEF_ST1_CONFTYPE4_ITEM3[iCount].ItemName))
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細]と一致していません。", ClsComLib.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }

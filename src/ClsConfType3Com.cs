@@ -60,33 +60,6 @@ namespace ZENVATRA
     }
 
     /// <summary>
-    /// 設定シート_種類3_周辺探査・選択肢データクラス
-    /// </summary>
-    public class ClsConfType3ChoiceData
-    {
-        private string key;
-        private string contents;
-
-        /// <summary>
-        /// キープロパティ
-        /// </summary>
-        public string Key
-        {
-            set { key = value; }
-            get { return key; }
-        }
-
-        /// <summary>
-        /// 内容プロパティ
-        /// </summary>
-        public string Contents
-        {
-            set { contents = value; }
-            get { return contents; }
-        }
-    }
-
-    /// <summary>
     /// 設定シート_種類3_項目定義情報クラス（リンク用）
     /// </summary>
     public class ClsConfType3InDef

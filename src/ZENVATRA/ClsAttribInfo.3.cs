@@ -298,7 +298,7 @@ namespace ZENVATRA
             // 確認者情報の位置情報取得
             int verifyPersonRow = confType7InDef.GetConfType7VerifyPersonRow();
             // 属性情報配列の取得
-            ClsItemDef[] confType7Item3 = confType7InDef.GetConfType7InDef();
+            List<ClsConfType7InDefData> confType7Item3 = confType7InDef.GetConfType7InDef();
 
             // インデックス2記載要領_データ部分の記入
             wsFrom.Cell(INDEF_ST1_CONFTYPE7_DATA1_POS.Row, INDEF_ST1_CONFTYPE7_DATA1_POS.Col).SetValue(comId);

@@ -307,7 +307,11 @@ namespace ZENVATRA
         //--------------------------------------------
         private void FrmMain_Resize(object sender, EventArgs e)
         {
-            pnl_Menu.Width = pnl_Main.Width;
+            //  メニューパネルは初期表示（Shown）で生成する
+            if (pnl_Menu != null)
+            {
+                pnl_Menu.Width = pnl_Main.Width;
+            }
         }
 
         //--------------------------------------------
