@@ -1,0 +1,61 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ClosedXML.Excel;
+using Xunit;
+
+namespace ZENVATRA.Tests
+{
+    /// <summary>
+    /// 起動：設定ファイルと属性情報定義ファイルを読み込み、メニューを作る
+    /// </summary>
+    public class StartTests
+    {
+        [Fact]
+        public void 起動すると属性情報定義ファイルの設定情報ごとにメニューを作る()
+        {
+            FrmMain frm = Ui.StartMain();
+            try
+            {
+                Button[] menu = Ui.Get<Button[]>(frm, "btn_Menu");
+                Assert.Equal(new[] { "1．基本情報", "2．調査情報", "3．解析情報", "4．品質評価", "5．成果チェック",
+                                     "6．モデル情報", "7．検査情報", "8．照査", "9．プロジェクト情報" },
+                             menu.Select(b => b.Text));
+                Assert.True(Ui.Find<Button>(frm, "btn_New").Visible);
+                Assert.True(Ui.Find<Button>(frm, "btn_Open").Visible);
+            }
+            finally
+            {
+                Ui.Close(frm);
+            }
+        }
+
+        [Fact]
+        public void 属性情報定義ファイルのレイアウト不正で起動を中止する()
+        {
+            string defFile = Path.Combine(Ui.BaseDir, "AttribInfoDef.xlsx");
+            string saved = defFile + ".bak";
+            File.Copy(defFile, saved, true);
+            FrmMain frm = null;
+            try
+            {
+                using (var book = new XLWorkbook(defFile))
+                {
+                    book.Worksheet("設定情報定義").Cell(3, 2).SetValue("設定名");
+                    book.Save();
+                }
+                Ui.Run(() => frm = Ui.StartMain(), Ui.Answer(), Ui.Answer());
+                Assert.Equal("属性情報定義ファイル" + System.Environment.NewLine + System.Environment.NewLine +
+                             "設定情報定義シートのレイアウトが不正です。", Ui.Messages[0]);
+                Assert.StartsWith("初期処理でエラーが発生しました。", Ui.Messages[1]);
+                Assert.True(frm.IsDisposed || !frm.Visible);
+            }
+            finally
+            {
+                File.Copy(saved, defFile, true);
+                File.Delete(saved);
+                if (frm != null) Ui.Close(frm);
+            }
+        }
+    }
+}
