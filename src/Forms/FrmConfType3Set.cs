@@ -145,6 +145,12 @@ namespace ZENVATRA
         private RadioButton[] rdo_Rank;
 
         /// <summary>
+        /// 選択済みのランク選択ボタン（クリック前の選択）
+        /// ※Mono はクリック時に Checked を反転してから Click を発生させるため、クリック前の選択はこちらで判定する
+        /// </summary>
+        private RadioButton selRankCtl;
+
+        /// <summary>
         /// 確定区分：3のランク選択コンストラクタ
         /// </summary>
         public FrmConfType3Set()
@@ -169,6 +175,7 @@ namespace ZENVATRA
             this.CreateRankList();          // 性能基準ランク表
             this.CreateLegendList();        // 品質の凡例、ランク差別化に関する説明
             this.SetConfValue();            // 値の設定
+            this.selRankCtl = this.GetSelRankCtl();
 
             // イベント追加
 
@@ -491,12 +498,13 @@ namespace ZENVATRA
         private void Rdo_Rank_Click(object sender, EventArgs e)
         {
             RadioButton clickCtl = (RadioButton)sender;
-            RadioButton selCtl = GetSelRankCtl();
+            RadioButton selCtl = this.selRankCtl;
 
             if (selCtl == null)
             {
                 // なにも選択していない
                 clickCtl.Checked = true;
+                this.selRankCtl = clickCtl;
                 return;
             }
 
@@ -511,6 +519,7 @@ namespace ZENVATRA
                 selCtl.Checked = false;
                 clickCtl.Checked = true;
             }
+            this.selRankCtl = GetSelRankCtl();
         }
 
         /// <summary>

@@ -26,8 +26,8 @@ namespace ZENVATRA
                             {
                                 ClsConfType1_2InDef confType1_2InDef = (ClsConfType1_2InDef)confInfoData.InDefObj;
                                 ClsConfType1ConfValue confType1ConfValue = (ClsConfType1ConfValue)confInfoData.ConfValueObj;
-                                string value2 = confType1_2InDef.GetLevel2(0, confType1ConfValue.GetInDefDataSelIndex(1));
-                                string value3 = confType1_2InDef.GetLevel2(1, confType1ConfValue.GetInDefDataSelIndex(2));
+                                string value2 = confType1_2InDef.GetSheetTitle(0, confType1ConfValue.GetInDefDataSelIndex(1));
+                                string value3 = confType1_2InDef.GetSheetTitle(1, confType1ConfValue.GetInDefDataSelIndex(2));
                                 string outTmpSheet = confInfoData.RecSheetId + "_" + value2 + "_" + value3;
                                 mess.Text = string.Format("{0}({1})を登録中です。", confInfoData.ConfInfo, outTmpSheet);
                                 Application.DoEvents();

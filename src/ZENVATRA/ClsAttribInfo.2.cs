@@ -273,7 +273,7 @@ namespace ZENVATRA
                 foreach (var entry in imgEntries)
                 {
                     imgNo++;
-                    string outFilePath = imgFolder + @"\ModelOverview_" + imgNo.ToString() + ".jpg";
+                    string outFilePath = Path.Combine(imgFolder, "ModelOverview_" + imgNo.ToString() + ".jpg");
                     entry.ExtractToFile(outFilePath, true);
                 }
             }
@@ -284,7 +284,7 @@ namespace ZENVATRA
                 {
                     if (confType5ConfValue.GetConfValueData(i).ModelOverviewFile != "")
                     {
-                        string imgPath = imgFolder + @"\" + confType5ConfValue.GetConfValueData(i).ModelOverviewFile;
+                        string imgPath = Path.Combine(imgFolder, confType5ConfValue.GetConfValueData(i).ModelOverviewFile);
                         if (File.Exists(imgPath) == true)
                         {
                             //属性情報を上書きする時にロックエラーになるため書き換える

@@ -61,7 +61,7 @@ namespace ZENVATRA
                 {
                     modelOverviewCounter++;
                     string modelOverviewFileName = "ModelOverview_" + modelOverviewCounter.ToString() + ".jpg";
-                    string modelOverview = imageDir + @"\" + modelOverviewFileName;
+                    string modelOverview = System.IO.Path.Combine(imageDir, modelOverviewFileName);
 
                     if (confValue5Data.ModelOverview.Width <= INDEF_ST1_CONFTYPE5_DATA7_WIDTH &&
                         confValue5Data.ModelOverview.Height <= INDEF_ST1_CONFTYPE5_DATA7_HEIGHT)

@@ -138,7 +138,7 @@ namespace ZENVATRA
                 c.ReadOnly = true;
                 c.SortMode = DataGridViewColumnSortMode.NotSortable;
                 c.Visible = visible;
-                c.Width = w;
+                c.Width = Math.Max(w, c.MinimumWidth);
                 c.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
             }
 
@@ -435,8 +435,8 @@ namespace ZENVATRA
                 return;
             }
 
-            // データ型取得
-            ClsComLib.ItemDataType itemDataType = (ClsComLib.ItemDataType)dgv_List.Rows[dgv.CurrentCell.RowIndex].Cells["データ型"].Value;
+            // データ型取得（データ列はすべてCHECK1）
+            ClsComLib.ItemDataType itemDataType = ClsComLib.ItemDataType.CHECK1;
 
             // 入力規則チェック
             ClsComLib.Dgv_List_KeyDown(sender, e, itemDataType);

@@ -126,7 +126,7 @@ namespace ZENVATRA
                 column.ReadOnly = true;
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
                 column.Visible = defItemVisible;
-                column.Width = defItemWidth;
+                column.Width = Math.Max(defItemWidth, column.MinimumWidth);
             }
             // 行を追加
             dgv_List.Rows.Add(inDefData.ItemList.Count() + 1);

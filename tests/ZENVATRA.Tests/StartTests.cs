@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,6 +12,30 @@ namespace ZENVATRA.Tests
     /// </summary>
     public class StartTests
     {
+        /// <summary>属性情報定義ファイルを書き換えて起動し、元に戻す</summary>
+        private static FrmMain StartWithDefinition(Action<XLWorkbook> edit, params Action<Form>[] handlers)
+        {
+            string defFile = Path.Combine(Ui.BaseDir, "AttribInfoDef.xlsx");
+            string saved = defFile + ".bak";
+            File.Copy(defFile, saved, true);
+            FrmMain frm = null;
+            try
+            {
+                using (var book = new XLWorkbook(defFile))
+                {
+                    edit(book);
+                    book.Save();
+                }
+                Ui.Run(() => frm = Ui.StartMain(), handlers);
+                return frm;
+            }
+            finally
+            {
+                File.Copy(saved, defFile, true);
+                File.Delete(saved);
+            }
+        }
+
         [Fact]
         public void 起動すると属性情報定義ファイルの設定情報ごとにメニューを作る()
         {
@@ -33,28 +58,39 @@ namespace ZENVATRA.Tests
         [Fact]
         public void 属性情報定義ファイルのレイアウト不正で起動を中止する()
         {
-            string defFile = Path.Combine(Ui.BaseDir, "AttribInfoDef.xlsx");
-            string saved = defFile + ".bak";
-            File.Copy(defFile, saved, true);
-            FrmMain frm = null;
+            FrmMain frm = StartWithDefinition(book => book.Worksheet("設定情報定義").Cell(3, 2).SetValue("設定名"),
+                                              Ui.Answer(), Ui.Answer());
             try
             {
-                using (var book = new XLWorkbook(defFile))
-                {
-                    book.Worksheet("設定情報定義").Cell(3, 2).SetValue("設定名");
-                    book.Save();
-                }
-                Ui.Run(() => frm = Ui.StartMain(), Ui.Answer(), Ui.Answer());
-                Assert.Equal("属性情報定義ファイル" + System.Environment.NewLine + System.Environment.NewLine +
+                Assert.Equal("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
                              "設定情報定義シートのレイアウトが不正です。", Ui.Messages[0]);
                 Assert.StartsWith("初期処理でエラーが発生しました。", Ui.Messages[1]);
                 Assert.True(frm.IsDisposed || !frm.Visible);
             }
             finally
             {
-                File.Copy(saved, defFile, true);
-                File.Delete(saved);
-                if (frm != null) Ui.Close(frm);
+                Ui.Close(frm);
+            }
+        }
+
+        [Fact]
+        public void 全角のConf_IDとItem_IDを半角として読み込む()
+        {
+            FrmMain frm = StartWithDefinition(book =>
+            {
+                book.Worksheet("設定情報定義").Cell(4, 1).SetValue("ｕｉ０００１");
+                book.Worksheet("入力定義_種類1_2").Cell(6, 4).SetValue("ＣＭ００００００１");
+            });
+            try
+            {
+                ClsAttribInfo attribInfo = Ui.Get<ClsAttribInfo>(frm, "attribInfo");
+                Assert.Equal("UI0001", attribInfo.GetConfInfoData(0).ConfId);
+                Assert.Equal("CM0000001", ((ClsConfType1_2InDef)attribInfo.GetConfInfoData(0).InDefObj).GetConfType1_2InDefList(0)[0].ItemList[0].ItemId);
+                Assert.Equal(9, attribInfo.GetConfInfoDataCount());
+            }
+            finally
+            {
+                Ui.Close(frm);
             }
         }
     }

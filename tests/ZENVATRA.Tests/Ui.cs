@@ -43,7 +43,7 @@ namespace ZENVATRA.Tests
         /// <summary>名前でコントロールを探す</summary>
         public static T Find<T>(Control parent, string name) where T : Control
         {
-            return (T)parent.Controls.Find(name, true).First();
+            return parent.Controls.Find(name, true).OfType<T>().First();
         }
 
         /// <summary>メッセージループを回す</summary>
@@ -70,7 +70,7 @@ namespace ZENVATRA.Tests
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !seen.Contains(x));
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !seen.Contains(x) && !(x is FrmMain));
                 if (f == null)
                 {
                     //  処理されずに残った画面は閉じる
@@ -106,6 +106,16 @@ namespace ZENVATRA.Tests
             {
                 timer.Stop();
                 timer.Dispose();
+                //  例外で残った画面を閉じる
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray())
+                {
+                    open.Close();
+                }
+                //  閉じた画面を破棄する（Mono は未破棄のフォームを終了時のファイナライザで破棄し、失敗する）
+                foreach (Form done in seen.Where(x => x.Modal || !x.Visible).ToArray())
+                {
+                    if (!(done is FrmMain) && !done.IsDisposed) done.Dispose();
+                }
             }
             Assert.Empty(unexpected);
             Assert.Empty(queue);

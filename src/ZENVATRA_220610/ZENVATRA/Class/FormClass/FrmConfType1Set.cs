@@ -293,7 +293,8 @@ namespace ZENVATRA
                 editConfValue.SetItemConfValue(itemId, setTestValue);
             }
 
-            // データリスト再構築
+            // データリスト再構築（削除する設定値列のカレントセルを解除する）
+            dgv_List.CurrentCell = null;
             dgv_List.Columns.RemoveAt(ClsAttribInfo.INDEF_ST1_CONFTYPE1_2_ITEM2.Count());
             InitDataList(false);
             AddDataListColumn();
@@ -340,7 +341,7 @@ namespace ZENVATRA
                     column.ReadOnly = true; // 読み取り専用
                     column.SortMode = DataGridViewColumnSortMode.NotSortable; // ソート無効
                     column.Visible = itemVisible; // 表示/非表示
-                    column.Width = itemWidth; // 列幅
+                    column.Width = Math.Max(itemWidth, column.MinimumWidth); // 列幅
                 }
             }
             else

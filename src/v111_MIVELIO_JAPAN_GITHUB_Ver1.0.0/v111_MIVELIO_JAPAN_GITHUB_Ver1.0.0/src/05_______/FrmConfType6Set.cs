@@ -156,7 +156,7 @@ namespace ZENVATRA
                 column.ReadOnly = true;
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
                 column.Visible = visible;
-                column.Width = width;
+                column.Width = Math.Max(width, column.MinimumWidth);
             }
 
             // インプット定義情報

@@ -293,7 +293,7 @@ namespace ZENVATRA
                 if (recSheetDir == "")
                 {
                     //- 記録シートファイルが"ファイル名"の場合、実行ファイルの存在するディレクトリに記録シートファイルを作成
-                    recSheetFile = AppDomain.CurrentDomain.BaseDirectory + @"\" + recSheetFileName;
+                    recSheetFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, recSheetFileName);
                 }
             }
 
@@ -931,7 +931,7 @@ namespace ZENVATRA
                     string recSheetFileName = Path.GetFileNameWithoutExtension(recSheetFile);
                     string recSheetExt = Path.GetExtension(recSheetFile);
                     string dateTime = DateTime.Now.ToString("yyyyMMddHHmmddssfff");
-                    string filePath = recSheetDir + @"\" + recSheetFileName + "_" + dateTime + recSheetExt;
+                    string filePath = Path.Combine(recSheetDir, recSheetFileName + "_" + dateTime + recSheetExt);
                     File.Copy(recSheetFile, filePath);
                 }
                 catch (System.Exception ex)
