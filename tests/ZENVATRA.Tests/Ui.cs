@@ -59,22 +59,25 @@ namespace ZENVATRA.Tests
 
         /// <summary>
         /// 操作を行い、その間に開いた画面を順に handlers で処理する。
+        /// 処理後も開いたままの画面（入力エラーのメッセージの後など）には、次の handler を渡す。
         /// 想定外の画面は閉じて、テストを失敗にする。
         /// </summary>
         public static void Run(Action action, params Action<Form>[] handlers)
         {
             Queue<Action<Form>> queue = new Queue<Action<Form>>(handlers);
             HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            HashSet<Form> before = new HashSet<Form>(seen);
             List<string> unexpected = new List<string>();
             DateTime last = DateTime.Now;
+            int running = 0;
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !seen.Contains(x) && !(x is FrmMain));
-                if (f == null)
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !before.Contains(x) && !(x is FrmMain));
+                if (f == null || (seen.Contains(f) && (running > 0 || queue.Count == 0)))
                 {
                     //  処理されずに残った画面は閉じる
-                    if ((DateTime.Now - last).TotalSeconds > 30)
+                    if (f != null && (DateTime.Now - last).TotalSeconds > 30)
                     {
                         last = DateTime.Now;
                         foreach (Form open in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray())
@@ -94,7 +97,19 @@ namespace ZENVATRA.Tests
                     f.BeginInvoke((Action)f.Close);
                     return;
                 }
-                f.BeginInvoke((Action)(() => handler(f)));
+                running++;
+                f.BeginInvoke((Action)(() =>
+                {
+                    try
+                    {
+                        handler(f);
+                    }
+                    finally
+                    {
+                        running--;
+                        last = DateTime.Now;
+                    }
+                }));
             };
             timer.Start();
             try
@@ -112,9 +127,9 @@ namespace ZENVATRA.Tests
                     open.Close();
                 }
                 //  閉じた画面を破棄する（Mono は未破棄のフォームを終了時のファイナライザで破棄し、失敗する）
-                foreach (Form done in seen.Where(x => x.Modal || !x.Visible).ToArray())
+                foreach (Form done in seen.Where(x => !before.Contains(x) && !x.Visible).ToArray())
                 {
-                    if (!(done is FrmMain) && !done.IsDisposed) done.Dispose();
+                    done.Dispose();
                 }
             }
             Assert.Empty(unexpected);

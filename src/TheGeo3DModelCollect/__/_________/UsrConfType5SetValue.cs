@@ -212,6 +212,8 @@ namespace ZENVATRA
                 case ClsConfType5Com.ModelType.other:
                     rdo_ItemValue_13[3].Checked = true;
                     txt_ItemValue_13other.Text = confType5ConfValueData.ModelTypeOther;
+                    txt_ItemValue_13other.Enabled = true;
+                    txt_ItemValue_13other.BackColor = ITEM_DATA_BACK_COLOR;
                     break;
                 default:
                     break;
@@ -1298,7 +1300,7 @@ namespace ZENVATRA
             // 入力コントロール
             RadioButton RadioButton = (RadioButton)sender;
 
-            if (RadioButton.Checked == false)
+            // クリック前の状態によらず設定する（Mono はクリック時に Checked を反転してから Click を発生させる）
             {
                 if (RadioButton.Name == "rdo_⑪_無")
                 {
@@ -1318,7 +1320,7 @@ namespace ZENVATRA
             // 入力コントロール
             RadioButton RadioButton = (RadioButton)sender;
 
-            if (RadioButton.Checked == false)
+            // クリック前の状態によらず設定する（Mono はクリック時に Checked を反転してから Click を発生させる）
             {
                 if (RadioButton.Name == "rdo_⑬_mesh")
                 {
