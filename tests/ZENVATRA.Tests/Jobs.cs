@@ -121,7 +121,7 @@ namespace ZENVATRA.Tests
                 TextBox[] check = Ui.Get<TextBox[]>(f, "txt_VerifyCheck");
                 for (int i = 0; i < check.Length; i++)
                 {
-                    if (check[i] != null && check[i].Text == "☐")
+                    if (check[i] != null && check[i].Text != "－")
                     {
                         check[i].Text = "☑";
                         Ui.Get<TextBox[]>(f, "txt_VerifySource")[i].Text = "資料" + i;
