@@ -15,20 +15,6 @@ namespace ZENVATRA.Tests
     {
         private const string IFC_CHARS = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz_$";
 
-        private static ClsAttribInfo Attrib(FrmMain frm)
-        {
-            return Ui.Get<ClsAttribInfo>(frm, "attribInfo");
-        }
-
-        /// <summary>記録シートファイルを指定して起動し、基本情報を設定する</summary>
-        private static FrmMain StartWithType1(string dir)
-        {
-            FrmMain frm = Ui.StartMain(Path.Combine(dir, "記録.xlsx"));
-            Jobs.SetType1(frm, new Dictionary<string, string> { { "CM0000003", "テスト業務" } });
-            Ui.Messages.Clear();
-            return frm;
-        }
-
         [Fact]
         public void 種類1_新規作成した記録シートで確定すると管理Noを採番して値を記録する()
         {
@@ -43,7 +29,7 @@ namespace ZENVATRA.Tests
                     { "CM0000003", "テスト業務" }, { "BS0000003", "１２３" }, { "BS0000004", "60.5" }, { "BS0000005", "12.345" },
                     { "BS0000006", "設計.xml" }, { "BS0000010", "高い(High)" }, { "BS0000011", "☑" },
                 });
-                ClsConfType1ConfValue value = (ClsConfType1ConfValue)Attrib(frm).GetConfValue("UI0001");
+                ClsConfType1ConfValue value = (ClsConfType1ConfValue)Jobs.Attrib(frm).GetConfValue("UI0001");
                 string id = value.GetItemConfValue("CM0000001");
                 Assert.Equal(22, id.Length);
                 Assert.All(id, c => Assert.Contains(c, IFC_CHARS));
@@ -55,7 +41,7 @@ namespace ZENVATRA.Tests
                 //  別の新規の記録シートでは別の管理No.
                 Ui.Run(() => Ui.Find<Button>(frm, "btn_New").PerformClick(), Ui.Answer("Yes"), Ui.Choose(Path.Combine(dir, "記録2.xlsx")));
                 Jobs.SetType1(frm, new Dictionary<string, string> { { "CM0000003", "別業務" } });
-                string id2 = ((ClsConfType1ConfValue)Attrib(frm).GetConfValue("UI0001")).GetItemConfValue("CM0000001");
+                string id2 = ((ClsConfType1ConfValue)Jobs.Attrib(frm).GetConfValue("UI0001")).GetItemConfValue("CM0000001");
                 Assert.Equal(22, id2.Length);
                 Assert.NotEqual(id, id2);
             }
@@ -85,7 +71,7 @@ namespace ZENVATRA.Tests
                     "業務期間（開始）は日付又は日時を入力してください。" + Environment.NewLine + Environment.NewLine + "日付 : yyyy/MM/dd形式" + Environment.NewLine + "日時 : yyyy/MM/dd HH:mm:ss形式",
                     "設計図書のファイルが存在しません。",
                 }, Ui.Messages);
-                Assert.False(((ClsConfType1ConfValue)Attrib(frm).GetConfValue("UI0001")).GetSetStatus());
+                Assert.False(((ClsConfType1ConfValue)Jobs.Attrib(frm).GetConfValue("UI0001")).GetSetStatus());
             }
             finally
             {
@@ -127,7 +113,7 @@ namespace ZENVATRA.Tests
         public void 種類2_階層を選び複数のデータ列を確定すると参照項目も記録する()
         {
             string dir = Ui.TempDir();
-            FrmMain frm = StartWithType1(dir);
+            FrmMain frm = Jobs.StartWithType1(Path.Combine(dir, "記録.xlsx"));
             try
             {
                 Jobs.Open(frm, Jobs.TYPE5, Ui.Dialog<FrmConfType5Set>(f => Ui.Get<TextBox>(Jobs.Type5Sheet(f, 0), "txt_ItemValue_3").Text = "地質モデルA"), Ui.Answer("Yes"));
@@ -150,12 +136,12 @@ namespace ZENVATRA.Tests
                     }
                 }), Ui.Answer("Yes"));
 
-                ClsConfType2ConfValueSub sub = ((ClsConfType2ConfValue)Attrib(frm).GetConfValue("UI0002")).GetConfValueSub("地質調査", 0);
+                ClsConfType2ConfValueSub sub = ((ClsConfType2ConfValue)Jobs.Attrib(frm).GetConfValue("UI0002")).GetConfValueSub("地質調査", 0);
                 Assert.Equal(2, sub.GetConfValueDataCount());
                 Assert.Equal("B-11", sub.GetConfValueTitle(1));
                 Assert.Equal("調査11", sub.GetItemConfValue(1, "SV0000001"));
                 Assert.Equal("テスト業務", sub.GetItemConfValue(0, "SV0000002"));
-                Assert.True(((ClsConfType2ConfValue)Attrib(frm).GetConfValue("UI0002")).IsUsedConfType5());
+                Assert.True(((ClsConfType2ConfValue)Jobs.Attrib(frm).GetConfValue("UI0002")).IsUsedConfType5());
                 Assert.Equal(ClsComLib.ConfType.Type2, Ui.Get<ClsConfStatus>(frm, "confStatus").ConfType);
             }
             finally
@@ -168,7 +154,7 @@ namespace ZENVATRA.Tests
         public void 種類2_見出しと必須の未入力とURLの誤りは確定時に知らせる()
         {
             string dir = Ui.TempDir();
-            FrmMain frm = StartWithType1(dir);
+            FrmMain frm = Jobs.StartWithType1(Path.Combine(dir, "記録.xlsx"));
             try
             {
                 Jobs.Menu(frm, Jobs.TYPE2_1);
@@ -180,7 +166,7 @@ namespace ZENVATRA.Tests
                     Jobs.Type2("B-1", new Dictionary<string, string> { { "SV0000001", "調査" }, { "SV0000011", "ftp://example.jp" } }), Ui.Answer(),
                     Ui.Dialog<Form>(null, "btn_Cancel"));
                 Assert.Equal(new[] { "見出しが未設定です。", "調査件名が未設定です。", "公開サイトはURLを入力してください。" }, Ui.Messages);
-                Assert.False(((ClsConfType2ConfValue)Attrib(frm).GetConfValue("UI0002")).IsLevel2Configured("地質調査", 0));
+                Assert.False(((ClsConfType2ConfValue)Jobs.Attrib(frm).GetConfValue("UI0002")).IsLevel2Configured("地質調査", 0));
             }
             finally
             {
@@ -192,7 +178,7 @@ namespace ZENVATRA.Tests
         public void 種類3_調査基準を選びランクを確定し再度押すと解除する()
         {
             string dir = Ui.TempDir();
-            FrmMain frm = StartWithType1(dir);
+            FrmMain frm = Jobs.StartWithType1(Path.Combine(dir, "記録.xlsx"));
             try
             {
                 Jobs.Menu(frm, Jobs.TYPE3);
@@ -204,7 +190,7 @@ namespace ZENVATRA.Tests
                         Ui.Find<RadioButton>(f, "rdo_Rank_A").PerformClick();
                         Ui.Find<RadioButton>(f, "rdo_Rank_C").PerformClick();
                     }), Ui.Answer("Yes"));
-                ClsConfType3ConfValue value = (ClsConfType3ConfValue)Attrib(frm).GetConfValue(ClsComLib.ConfType.Type3);
+                ClsConfType3ConfValue value = (ClsConfType3ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type3);
                 Assert.Equal("C", value.GetConfValue("2-1-1"));
 
                 LinkLabel lnk = Ui.Find<LinkLabel>(usr, "lnk_Survey1_0");
@@ -224,7 +210,7 @@ namespace ZENVATRA.Tests
         public void 種類4_データ列を追加削除しチェックを確定する()
         {
             string dir = Ui.TempDir();
-            FrmMain frm = StartWithType1(dir);
+            FrmMain frm = Jobs.StartWithType1(Path.Combine(dir, "記録.xlsx"));
             try
             {
                 Jobs.Open(frm, Jobs.TYPE4, Ui.Dialog<FrmConfType4Set>(f =>
@@ -247,8 +233,8 @@ namespace ZENVATRA.Tests
                     Ui.Call(f, "Dgv_List_CellClick", dgv, new DataGridViewCellEventArgs(6, 2));
                     dgv.Rows[1].Cells[6].Value = "☑";
                 }), Ui.Answer("Yes"));
-                ClsConfType4ConfValue value = (ClsConfType4ConfValue)Attrib(frm).GetConfValue(ClsComLib.ConfType.Type4);
-                List<ClsConfType4InDefData> inDef = ((ClsConfType4InDef)Attrib(frm).GetConfInfoData(Jobs.TYPE4).InDefObj).GetConfType4InDef();
+                ClsConfType4ConfValue value = (ClsConfType4ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type4);
+                List<ClsConfType4InDefData> inDef = ((ClsConfType4InDef)Jobs.Attrib(frm).GetConfInfoData(Jobs.TYPE4).InDefObj).GetConfType4InDef();
                 Assert.Equal(2, value.GetConfValueDataCount());
                 Assert.Equal("第2回", value.GetConfValueTitle(1));
                 Assert.Equal("☑", value.GetConfValue(0, inDef[0].ConfType4Key));
@@ -265,14 +251,14 @@ namespace ZENVATRA.Tests
         public void 種類4_見出しの未入力とチェックなしは確定時に知らせる()
         {
             string dir = Ui.TempDir();
-            FrmMain frm = StartWithType1(dir);
+            FrmMain frm = Jobs.StartWithType1(Path.Combine(dir, "記録.xlsx"));
             try
             {
                 Jobs.Open(frm, Jobs.TYPE4, Ui.Dialog<FrmConfType4Set>(null), Ui.Answer(),
                     Ui.Dialog<FrmConfType4Set>(f => Ui.Find<DataGridView>(f, "dgv_List").Rows[0].Cells[5].Value = "第1回"), Ui.Answer(),
                     Ui.Dialog<Form>(null, "btn_Cancel"));
                 Assert.Equal(new[] { "見出しが未設定です。", "チェックされているデータ種類がありません。" }, Ui.Messages);
-                Assert.Equal(0, ((ClsConfType4ConfValue)Attrib(frm).GetConfValue(ClsComLib.ConfType.Type4)).GetConfValueDataCount());
+                Assert.Equal(0, ((ClsConfType4ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type4)).GetConfValueDataCount());
             }
             finally
             {

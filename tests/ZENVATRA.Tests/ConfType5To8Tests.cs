@@ -13,20 +13,6 @@ namespace ZENVATRA.Tests
     /// </summary>
     public class ConfType5To8Tests
     {
-        private static ClsAttribInfo Attrib(FrmMain frm)
-        {
-            return Ui.Get<ClsAttribInfo>(frm, "attribInfo");
-        }
-
-        /// <summary>記録シートファイルを指定して起動し、基本情報を設定する</summary>
-        private static FrmMain StartWithType1(string rec, Dictionary<string, string> values = null)
-        {
-            FrmMain frm = Ui.StartMain(rec);
-            Jobs.SetType1(frm, values ?? new Dictionary<string, string> { { "CM0000003", "テスト業務" } });
-            Ui.Messages.Clear();
-            return frm;
-        }
-
         [Fact]
         public void 種類5_シートの追加削除と概要図とその他を確定し登録後に開くと復元する()
         {
@@ -38,7 +24,7 @@ namespace ZENVATRA.Tests
                 Graphics.FromImage(bmp).Clear(Color.SteelBlue);
                 bmp.Save(image, System.Drawing.Imaging.ImageFormat.Png);
             }
-            FrmMain frm = StartWithType1(rec);
+            FrmMain frm = Jobs.StartWithType1(rec);
             try
             {
                 Jobs.Open(frm, Jobs.TYPE5,
@@ -60,7 +46,7 @@ namespace ZENVATRA.Tests
                     Ui.Answer("Yes"),
                     Ui.Dialog<FrmConfType5Set>(f => Assert.Equal(1, Ui.Find<TabControl>(f, "tab_ValuePageFrm").TabCount)),
                     Ui.Answer("Yes"));
-                ClsConfType5ConfValue value = (ClsConfType5ConfValue)Attrib(frm).GetConfValue(ClsComLib.ConfType.Type5);
+                ClsConfType5ConfValue value = (ClsConfType5ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type5);
                 Assert.Equal(1, value.GetConfValueSheetNoCount());
                 ClsConfType5ConfValueData data = value.GetConfValueData(0);
                 Assert.Equal("2026/05/01", data.CreatedDate);
@@ -82,7 +68,7 @@ namespace ZENVATRA.Tests
             frm = Ui.StartMain(rec);
             try
             {
-                ClsConfType5ConfValueData data = ((ClsConfType5ConfValue)Attrib(frm).GetConfValue(ClsComLib.ConfType.Type5)).GetConfValueData(0);
+                ClsConfType5ConfValueData data = ((ClsConfType5ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type5)).GetConfValueData(0);
                 Assert.Equal("地層", data.Target);
                 Assert.NotNull(data.ModelOverview);
                 Assert.False(Directory.Exists(Path.Combine(Ui.BaseDir, "ModelOverview")));
@@ -102,7 +88,7 @@ namespace ZENVATRA.Tests
         [Fact]
         public void 種類5_日付の誤りと空のシートと参照中のシートの削除を知らせる()
         {
-            FrmMain frm = StartWithType1(Path.Combine(Ui.TempDir(), "記録.xlsx"));
+            FrmMain frm = Jobs.StartWithType1(Path.Combine(Ui.TempDir(), "記録.xlsx"));
             try
             {
                 Jobs.Open(frm, Jobs.TYPE5,
@@ -114,7 +100,7 @@ namespace ZENVATRA.Tests
                 Assert.StartsWith("■シートNo : 1" + Environment.NewLine + Environment.NewLine + "日付又は日時を入力してください。", Ui.Messages[0]);
                 Assert.Equal("■シートNo : 1" + Environment.NewLine + Environment.NewLine + "設定されている項目がありません。", Ui.Messages[1]);
                 Assert.Equal("属性情報にて参照先として設定されているシートの為、削除できません。", Ui.Messages.Last());
-                Assert.Equal(1, ((ClsConfType5ConfValue)Attrib(frm).GetConfValue(ClsComLib.ConfType.Type5)).GetConfValueSheetNoCount());
+                Assert.Equal(1, ((ClsConfType5ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type5)).GetConfValueSheetNoCount());
             }
             finally
             {
@@ -125,7 +111,7 @@ namespace ZENVATRA.Tests
         [Fact]
         public void 種類6_データ列の各項目を確定し必須と型の誤りを知らせる()
         {
-            FrmMain frm = StartWithType1(Path.Combine(Ui.TempDir(), "記録.xlsx"));
+            FrmMain frm = Jobs.StartWithType1(Path.Combine(Ui.TempDir(), "記録.xlsx"));
             try
             {
                 Dictionary<string, string> values = new Dictionary<string, string>
@@ -142,7 +128,7 @@ namespace ZENVATRA.Tests
                 Jobs.Open(frm, Jobs.TYPE6, edit, Ui.Answer(), f => { values["IN0000001"] = "点群"; edit(f); }, Ui.Answer(),
                     f => { values["IN0000003"] = "１２０"; edit(f); }, Ui.Answer("Yes"));
                 Assert.Equal(new[] { "データ名称が未設定です。", "点数は整数の値を入力してください。", "検査情報を確定します。" + Environment.NewLine + "よろしいですか？" }, Ui.Messages);
-                ClsConfType6ConfValue value = (ClsConfType6ConfValue)Attrib(frm).GetConfValue(ClsComLib.ConfType.Type6);
+                ClsConfType6ConfValue value = (ClsConfType6ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type6);
                 Assert.Equal("検査1", value.GetConfValueTitle(0));
                 Assert.Equal("点群", value.GetItemConfValue(0, "IN0000001"));
                 Assert.Equal("中程度(Medium)", value.GetItemConfValue(0, "IN0000010"));
@@ -156,7 +142,7 @@ namespace ZENVATRA.Tests
         [Fact]
         public void 種類7_照査者と照査結果を確定し未入力とチェック漏れを知らせる()
         {
-            FrmMain frm = StartWithType1(Path.Combine(Ui.TempDir(), "記録.xlsx"));
+            FrmMain frm = Jobs.StartWithType1(Path.Combine(Ui.TempDir(), "記録.xlsx"));
             try
             {
                 Jobs.Open(frm, Jobs.TYPE7,
@@ -172,7 +158,7 @@ namespace ZENVATRA.Tests
                     Jobs.Type7("照査 太郎", "2026/02/01"), Ui.Answer("Yes"));
                 Assert.Equal(new[] { "照査者が未設定です。", "照査日が未設定です。", "チェックが未設定です。", "確認資料が未設定です。",
                                      "照査を確定します。" + Environment.NewLine + "よろしいですか？" }, Ui.Messages);
-                ClsConfType7ConfValue value = (ClsConfType7ConfValue)Attrib(frm).GetConfValue(ClsComLib.ConfType.Type7);
+                ClsConfType7ConfValue value = (ClsConfType7ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type7);
                 Assert.Equal("照査 太郎", value.GetConfValueVerifyPerson());
                 Assert.Equal("2026/02/01", value.GetConfValueVerifyPersonDate());
             }
@@ -185,14 +171,14 @@ namespace ZENVATRA.Tests
         [Fact]
         public void 種類8_基本情報の確定で連携項目を写し種類8の確定で基本情報へ戻す()
         {
-            FrmMain frm = StartWithType1(Path.Combine(Ui.TempDir(), "記録.xlsx"), new Dictionary<string, string>
+            FrmMain frm = Jobs.StartWithType1(Path.Combine(Ui.TempDir(), "記録.xlsx"), new Dictionary<string, string>
             {
                 { "CM0000003", "テスト業務" }, { "CM0000005", "テスト建設" }, { "CM0000008", "2026/01/05" }, { "CM0000009", "2026/03/31" },
                 { "CM0000010", "JGD2011" }, { "CM0000011", "Ⅸ系" }, { "CM0000012", "T.P." }, { "CM0000013", "東京都" },
             });
             try
             {
-                ClsConfType8ConfValue type8 = (ClsConfType8ConfValue)Attrib(frm).GetConfValue(ClsComLib.ConfType.Type8);
+                ClsConfType8ConfValue type8 = (ClsConfType8ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type8);
                 Assert.Equal("テスト業務", type8.GetConfValue(1));
                 Assert.Equal("2026/01/05 ～ 2026/03/31", type8.GetConfValue(2));
                 Assert.Equal("JGD2011 Ⅸ系", type8.GetConfValue(7));
@@ -208,7 +194,7 @@ namespace ZENVATRA.Tests
                     Ui.Get<DateTimePicker>(f, "datePicker").Value = new DateTime(2026, 12, 1);
                 }), Ui.Answer("Yes"));
                 Assert.Equal("2026/12/01", type8.GetConfValue(0));
-                ClsConfType1ConfValue type1 = (ClsConfType1ConfValue)Attrib(frm).GetConfValue("UI0001");
+                ClsConfType1ConfValue type1 = (ClsConfType1ConfValue)Jobs.Attrib(frm).GetConfValue("UI0001");
                 Assert.Equal("変更後の業務", type1.GetItemConfValue("CM0000003"));
                 Assert.Equal("2026/02/01", type1.GetItemConfValue("CM0000008"));
                 Assert.Equal("神奈川県", type1.GetItemConfValue("CM0000013"));

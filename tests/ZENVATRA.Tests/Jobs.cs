@@ -16,6 +16,21 @@ namespace ZENVATRA.Tests
         /// <summary>設定値の列（項目定義の列の次）</summary>
         public const int VALUE_COL_1_2 = 10, VALUE_COL_6 = 6;
 
+        /// <summary>本体の属性情報</summary>
+        public static ClsAttribInfo Attrib(FrmMain frm)
+        {
+            return Ui.Get<ClsAttribInfo>(frm, "attribInfo");
+        }
+
+        /// <summary>記録シートファイルを指定して起動し、基本情報を設定する</summary>
+        public static FrmMain StartWithType1(string rec, IDictionary<string, string> values = null)
+        {
+            FrmMain frm = Ui.StartMain(rec);
+            SetType1(frm, values ?? new Dictionary<string, string> { { "CM0000003", "テスト業務" } });
+            Ui.Messages.Clear();
+            return frm;
+        }
+
         /// <summary>メニューの設定UI</summary>
         public static Control Usr(FrmMain frm, int menuIndex)
         {

@@ -68,7 +68,7 @@ namespace ZENVATRA.Tests
             try
             {
                 Ui.Run(() => Ui.Find<Button>(frm, "btn_Open").PerformClick(), Ui.Choose(rec));
-                ClsAttribInfo attribInfo = Ui.Get<ClsAttribInfo>(frm, "attribInfo");
+                ClsAttribInfo attribInfo = Jobs.Attrib(frm);
 
                 ClsConfType1ConfValue v1 = (ClsConfType1ConfValue)attribInfo.GetConfValue("UI0001");
                 Assert.True(v1.GetSetStatus());
@@ -134,7 +134,7 @@ namespace ZENVATRA.Tests
                 frm = Ui.StartMain(name);
                 try
                 {
-                    Assert.Equal("テスト業務", ((ClsConfType1ConfValue)Ui.Get<ClsAttribInfo>(frm, "attribInfo").GetConfValue("UI0001")).GetItemConfValue("CM0000003"));
+                    Assert.Equal("テスト業務", ((ClsConfType1ConfValue)Jobs.Attrib(frm).GetConfValue("UI0001")).GetItemConfValue("CM0000003"));
                     Assert.True(Ui.Get<ClsProjectInfo>(frm, "projectInfo").IsProjectInfoLink());
                     Assert.Equal("平面直角座標系Ⅸ系", Ui.Get<ClsProjectInfo>(frm, "projectInfo").GetProjectInfoLinkValue(ClsProjectInfo.COM_ITEM_ID_COORDINATE));
                     Assert.True(Ui.Find<CheckBox>(frm, "chk_Back").Checked);

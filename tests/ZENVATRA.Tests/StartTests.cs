@@ -83,7 +83,7 @@ namespace ZENVATRA.Tests
             });
             try
             {
-                ClsAttribInfo attribInfo = Ui.Get<ClsAttribInfo>(frm, "attribInfo");
+                ClsAttribInfo attribInfo = Jobs.Attrib(frm);
                 Assert.Equal("UI0001", attribInfo.GetConfInfoData(0).ConfId);
                 Assert.Equal("CM0000001", ((ClsConfType1_2InDef)attribInfo.GetConfInfoData(0).InDefObj).GetConfType1_2InDefList(0)[0].ItemList[0].ItemId);
                 Assert.Equal(9, attribInfo.GetConfInfoDataCount());
