@@ -117,7 +117,7 @@ namespace ZENVATRA.Tests
                 Dictionary<string, string> values = new Dictionary<string, string>
                 {
                     { "IN0000001", "" }, { "IN0000002", "2026/06/01" }, { "IN0000003", "1.5" }, { "IN0000004", "0.25" },
-                    { "IN0000008", "https://example.jp/data" }, { "IN0000010", "中程度(Medium)" }, { "IN0000011", "☑" },
+                    { "IN0000008", "https://example.jp/data" }, { "IN0000010", "中程度(Medium)" },
                 };
                 Action<Form> edit = Ui.Dialog<FrmConfType6Set>(f =>
                 {
@@ -125,13 +125,21 @@ namespace ZENVATRA.Tests
                     dgv.Rows[0].Cells[Jobs.VALUE_COL_6].Value = "検査1";
                     Jobs.SetGrid(dgv, Jobs.VALUE_COL_6, values);
                 });
-                Jobs.Open(frm, Jobs.TYPE6, edit, Ui.Answer(), f => { values["IN0000001"] = "点群"; edit(f); }, Ui.Answer(),
+                Action<Form> first = f =>
+                {
+                    edit(f);
+                    DataGridView dgv = Ui.Find<DataGridView>(f, "dgv_List");
+                    int row = dgv.Rows.Cast<DataGridViewRow>().First(r => (r.Cells["Item_ID"].Value as string) == "IN0000011").Index;
+                    Ui.Call(dgv, "OnCellDoubleClick", new DataGridViewCellEventArgs(Jobs.VALUE_COL_6, row));
+                };
+                Jobs.Open(frm, Jobs.TYPE6, first, Ui.Answer(), f => { values["IN0000001"] = "点群"; edit(f); }, Ui.Answer(),
                     f => { values["IN0000003"] = "１２０"; edit(f); }, Ui.Answer("Yes"));
                 Assert.Equal(new[] { "データ名称が未設定です。", "点数は整数の値を入力してください。", "検査情報を確定します。" + Environment.NewLine + "よろしいですか？" }, Ui.Messages);
                 ClsConfType6ConfValue value = (ClsConfType6ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type6);
                 Assert.Equal("検査1", value.GetConfValueTitle(0));
                 Assert.Equal("点群", value.GetItemConfValue(0, "IN0000001"));
                 Assert.Equal("中程度(Medium)", value.GetItemConfValue(0, "IN0000010"));
+                Assert.Equal("☑", value.GetItemConfValue(0, "IN0000011"));
             }
             finally
             {

@@ -198,7 +198,7 @@ namespace ZENVATRA.Tests
                 Save(frm, true);
                 string[] backups = Directory.GetFiles(dir, "記録_*.xlsx");
                 Assert.Single(backups);
-                Assert.Matches(@"記録_\d{19}\.xlsx$", backups[0]);
+                Assert.Matches(@"記録_\d{17}\.xlsx$", backups[0]);
             }
             finally
             {

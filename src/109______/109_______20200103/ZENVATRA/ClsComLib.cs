@@ -602,6 +602,11 @@ namespace ZENVATRA
                             dgv_List.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = relativePath;
                         }
                         break;
+
+                    case ItemDataType.CHECK1:
+                        int itemIndex = Array.IndexOf(COM_DATATYPE_CHECK1_ITEM, CnvObjctValueToString(dgv_List.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
+                        dgv_List.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = COM_DATATYPE_CHECK1_ITEM[(itemIndex + 1) % COM_DATATYPE_CHECK1_ITEM.Length];
+                        break;
                 }
             }
         }

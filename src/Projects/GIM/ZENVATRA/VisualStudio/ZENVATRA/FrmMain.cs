@@ -930,7 +930,7 @@ namespace ZENVATRA
                     string recSheetDir = Path.GetDirectoryName(recSheetFile);
                     string recSheetFileName = Path.GetFileNameWithoutExtension(recSheetFile);
                     string recSheetExt = Path.GetExtension(recSheetFile);
-                    string dateTime = DateTime.Now.ToString("yyyyMMddHHmmddssfff");
+                    string dateTime = DateTime.Now.ToString("yyyyMMddHHmmssfff");
                     string filePath = Path.Combine(recSheetDir, recSheetFileName + "_" + dateTime + recSheetExt);
                     File.Copy(recSheetFile, filePath);
                 }
