@@ -129,8 +129,7 @@ namespace ZENVATRA.Tests
                 {
                     edit(f);
                     DataGridView dgv = Ui.Find<DataGridView>(f, "dgv_List");
-                    int row = dgv.Rows.Cast<DataGridViewRow>().First(r => (r.Cells["Item_ID"].Value as string) == "IN0000011").Index;
-                    Ui.Call(dgv, "OnCellDoubleClick", new DataGridViewCellEventArgs(Jobs.VALUE_COL_6, row));
+                    Ui.Call(dgv, "OnCellDoubleClick", new DataGridViewCellEventArgs(Jobs.VALUE_COL_6, Jobs.GridRow(dgv, "IN0000011").Index));
                 };
                 Jobs.Open(frm, Jobs.TYPE6, first, Ui.Answer(), f => { values["IN0000001"] = "点群"; edit(f); }, Ui.Answer(),
                     f => { values["IN0000003"] = "１２０"; edit(f); }, Ui.Answer("Yes"));

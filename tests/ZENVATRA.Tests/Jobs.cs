@@ -64,10 +64,16 @@ namespace ZENVATRA.Tests
             }
         }
 
+        /// <summary>グリッドの Item_ID の行</summary>
+        public static DataGridViewRow GridRow(DataGridView dgv, string itemId)
+        {
+            return dgv.Rows.Cast<DataGridViewRow>().First(r => (r.Cells["Item_ID"].Value as string) == itemId);
+        }
+
         /// <summary>グリッドの Item_ID の行の値</summary>
         public static string GridValue(DataGridView dgv, int col, string itemId)
         {
-            return ClsComLib.CnvObjctValueToString(dgv.Rows.Cast<DataGridViewRow>().First(r => (r.Cells["Item_ID"].Value as string) == itemId).Cells[col].Value);
+            return ClsComLib.CnvObjctValueToString(GridRow(dgv, itemId).Cells[col].Value);
         }
 
         /// <summary>種類1：基本情報の設定画面で値を入れる</summary>
