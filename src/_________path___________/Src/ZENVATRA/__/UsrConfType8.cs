@@ -46,6 +46,7 @@ public class UsrConfType8 : UserControl
             confStatus.ConfFlag = true;
             confStatus.ConfType = ClsComLib.ConfType.Type8;
         }
+        frmConfType8Set.Dispose();
     }
 
     protected override void Dispose(bool disposing)
