@@ -572,7 +572,7 @@ namespace ZENVATRA
             {
                 //値
                 string text = sheet.Cell(iRow, colLayer1Name).Value.ToString();
-                string header = sheet.Cell(iRow, colNo).Value.ToString();
+                string header = sheet.Cell(iRow, colNo).Value.ToString().Replace(Environment.NewLine, "\n").Replace("\n", Environment.NewLine);
                 string layer1No = sheet.Cell(iRow, colLayer1No).Value.ToString();
                 string layer2No = sheet.Cell(iRow, colLayer2No).Value.ToString();
                 string layer3No = sheet.Cell(iRow, colLayer3No).Value.ToString();

@@ -28,7 +28,7 @@ namespace ZENVATRA
                 confType = value;
                 ClsConfStatusEventArgs confStatusEventArgs = new ClsConfStatusEventArgs();
                 confStatusEventArgs.ConfType = ConfType;
-                ConfStatusChanged(this, confStatusEventArgs);
+                ConfStatusChanged?.Invoke(this, confStatusEventArgs);
             }
             get { return confType; }
         }

@@ -35,6 +35,7 @@ namespace ZENVATRA
         /// <param name="copyBase"></param>
         public ClsConfType1ConfValue(ClsConfType1ConfValue copyBase)
         {
+            recSheetFile = copyBase.RecSheetFile;
             setStatus = copyBase.GetSetStatus();
             inDefDataSelIndex1 = copyBase.GetInDefDataSelIndex(1);
             inDefDataSelIndex2 = copyBase.GetInDefDataSelIndex(2);

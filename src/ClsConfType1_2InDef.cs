@@ -262,7 +262,7 @@ namespace ZENVATRA
                     if (itemData.ItemDataType == ClsComLib.ItemDataType.SSS_NO)
                     {
                         itemId = itemData.ItemId;
-                        break;
+                        return itemId;
                     }
                 }
             }

@@ -578,6 +578,7 @@ namespace ZENVATRA {
                 //Type2の設定値入力状態
                 confStatus.ConfType = ClsComLib.ConfType.Type2;
             }
+            frmConfType2Set.Dispose();
         }
     }
 }

@@ -368,7 +368,7 @@ namespace ZENVATRA
                                     else
                                     {
                                         // CMで始まる項目ではデータ型：CCI_ITEMは許可しない
-                                        if (cc_Id2.Substring(0, 2) == "CM")
+                                        if (cc_Id2.StartsWith("CM", StringComparison.Ordinal))
                                         {
                                             if (itemDataType == ClsComLib.ItemDataType.CCI_ITEM)
                                             {
@@ -412,6 +412,8 @@ namespace ZENVATRA
                                     {
                                         if (itemDataType == ClsComLib.ItemDataType.CCI_ITEM)
                                         {
+                                            // 大文字半角変換
+                                            cc_Reference = Strings.StrConv(cc_Reference.ToUpper(), VbStrConv.Narrow);
                                             // 存在チェック
                                             if (refchkList.Contains(cc_Reference) == false)
                                             {

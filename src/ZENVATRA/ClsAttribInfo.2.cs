@@ -290,7 +290,7 @@ namespace ZENVATRA
                             //属性情報を上書きする時にロックエラーになるため書き換える
                             Bitmap img = new Bitmap(imgPath);
                             Bitmap imgCopy = new Bitmap(img.Width, img.Height);
-                            Graphics.FromImage(imgCopy).DrawImage(img, 0, 0);
+                            using (Graphics g = Graphics.FromImage(imgCopy)) { g.DrawImage(img, 0, 0); }
                             img.Dispose();
                             confType5ConfValue.SetConfValueModelOverview(i, imgCopy);
                         }

@@ -69,11 +69,13 @@ namespace ZENVATRA
                         // そのまま図を貼る
                         System.Drawing.Bitmap bmpCopy = new System.Drawing.Bitmap(confValue5Data.ModelOverview, confValue5Data.ModelOverview.Width, confValue5Data.ModelOverview.Height);
                         bmpCopy.Save(modelOverview, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        bmpCopy.Dispose();
 
                         wsFrom.Cell(copyStart + INDEF_ST1_CONFTYPE5_DATA7_POS.Row - 1, INDEF_ST1_CONFTYPE5_DATA7_POS.Col).SetValue(modelOverviewFileName);
 
                         System.Drawing.Bitmap bmp_cpy = new System.Drawing.Bitmap(modelOverview);
                         wsFrom.AddPicture(bmp_cpy).MoveTo(wsFrom.Cell(copyStart + INDEF_ST1_CONFTYPE5_DATA7_POS.Row - 1, INDEF_ST1_CONFTYPE5_DATA7_POS.Col));
+                        bmp_cpy.Dispose();
                     }
                     else if (confValue5Data.ModelOverview.Width <= 794 &&
                         confValue5Data.ModelOverview.Height <= 520)
@@ -81,11 +83,13 @@ namespace ZENVATRA
                         // 大きさを調整(85%)して図を貼る
                         System.Drawing.Bitmap bmpCopy = new System.Drawing.Bitmap(confValue5Data.ModelOverview, confValue5Data.ModelOverview.Width, confValue5Data.ModelOverview.Height);
                         bmpCopy.Save(modelOverview, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        bmpCopy.Dispose();
 
                         wsFrom.Cell(copyStart + INDEF_ST1_CONFTYPE5_DATA7_POS.Row - 1, INDEF_ST1_CONFTYPE5_DATA7_POS.Col).SetValue(modelOverviewFileName);
                         
                         System.Drawing.Bitmap bmp_cpy = new System.Drawing.Bitmap(modelOverview);
                         IXLPicture pictureCpy = wsFrom.AddPicture(bmp_cpy);
+                        bmp_cpy.Dispose();
                         pictureCpy.MoveTo(wsFrom.Cell(copyStart + INDEF_ST1_CONFTYPE5_DATA7_POS.Row - 1, INDEF_ST1_CONFTYPE5_DATA7_POS.Col));
                         pictureCpy.Scale(0.85, false);
                     }
@@ -98,11 +102,13 @@ namespace ZENVATRA
 
                         System.Drawing.Bitmap bmpCopy = new System.Drawing.Bitmap(confValue5Data.ModelOverview, (int)(confValue5Data.ModelOverview.Width / sizeRatio), (int)(confValue5Data.ModelOverview.Height / sizeRatio));
                         bmpCopy.Save(modelOverview, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        bmpCopy.Dispose();
 
                         wsFrom.Cell(copyStart + INDEF_ST1_CONFTYPE5_DATA7_POS.Row - 1, INDEF_ST1_CONFTYPE5_DATA7_POS.Col).SetValue(modelOverviewFileName);
                         
                         System.Drawing.Bitmap bmp_cpy = new System.Drawing.Bitmap(modelOverview);
                         IXLPicture pictureCpy = wsFrom.AddPicture(bmp_cpy);
+                        bmp_cpy.Dispose();
                         pictureCpy.MoveTo(wsFrom.Cell(copyStart + INDEF_ST1_CONFTYPE5_DATA7_POS.Row - 1, INDEF_ST1_CONFTYPE5_DATA7_POS.Col));
                         pictureCpy.Scale(0.855, false);
                     }

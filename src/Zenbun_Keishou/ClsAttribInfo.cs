@@ -485,6 +485,7 @@ namespace ZENVATRA
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                        INDEF_ST1_CONFTYPE7_ITEM2_1[idx + 2].ItemName.Replace(Environment.NewLine, "") + "が未設定です。(" + (row - 1) + "行目)",
                                           "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return false;
                     }
                     checkVerifyItem1 = verifyItem1;
                 }

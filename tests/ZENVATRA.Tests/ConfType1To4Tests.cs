@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -84,7 +85,7 @@ namespace ZENVATRA.Tests
         {
             string dir = Ui.TempDir();
             string link = Path.Combine(dir, "記録_prj.txt");
-            string[] lines = Enumerable.Range(1, 8).Select(i => "項目" + i).Concat(new[] { "日本測地系２０１１", "平面直角座標系Ⅸ系", "東京湾平均海面" }).ToArray();
+            string[] lines = Enumerable.Range(1, 10).Select(i => "項目" + i).Concat(new[] { "日本測地系２０１１", "平面直角座標系Ⅸ系", "東京湾平均海面" }).ToArray();
             File.WriteAllLines(link, lines, Encoding.GetEncoding("Shift_JIS"));
             FrmMain frm = Ui.StartMain(Path.Combine(dir, "記録.xlsx"));
             try
@@ -95,13 +96,38 @@ namespace ZENVATRA.Tests
                     DataGridView dgv = Ui.Find<DataGridView>(f, "dgv_List");
                     before = Jobs.GridValue(dgv, Jobs.VALUE_COL_1_2, "CM0000010");
                     Assert.True(Ui.Find<Button>(f, "btn_Update").Visible);
-                    lines[9] = "平面直角座標系Ⅷ系";
+                    lines[11] = "平面直角座標系Ⅷ系";
                     File.WriteAllLines(link, lines, Encoding.GetEncoding("Shift_JIS"));
                     Ui.Find<Button>(f, "btn_Update").PerformClick();
                     after = Jobs.GridValue(dgv, Jobs.VALUE_COL_1_2, "CM0000011");
                 }, "btn_Cancel"));
                 Assert.Equal("日本測地系２０１１", before);
                 Assert.Equal("平面直角座標系Ⅷ系", after);
+            }
+            finally
+            {
+                Ui.Close(frm);
+            }
+        }
+
+        [Fact]
+        public void 種類1_事業定義を切り替えると入力区分を選んだ定義から決める()
+        {
+            FrmMain frm = Jobs.StartWithDefinition(book => book.Worksheet("入力定義_種類1_2").Cell(8, 15).SetValue("InputRequired"),
+                                                   Path.Combine(Ui.TempDir(), "記録.xlsx"));
+            try
+            {
+                object required = null, input = null;
+                Ui.Run(() => Ui.Find<Button>(Jobs.Usr(frm, Jobs.TYPE1), "btn_SetValue").PerformClick(), Ui.Dialog<FrmConfType1Set>(f =>
+                {
+                    DataGridView dgv = Ui.Find<DataGridView>(f, "dgv_List");
+                    Ui.Find<ComboBox>(f, "cmb_Level1_2").SelectedIndex = 1;
+                    required = Jobs.GridRow(dgv, "CM0000005").Cells[9].Value;
+                    Ui.Find<ComboBox>(f, "cmb_Level1_2").SelectedIndex = 0;
+                    input = Jobs.GridRow(dgv, "CM0000005").Cells[9].Value;
+                }, "btn_Cancel"));
+                Assert.Equal(ClsComLib.ItemInputClass.InputRequired, required);
+                Assert.Equal(ClsComLib.ItemInputClass.Input, input);
             }
             finally
             {
@@ -199,6 +225,16 @@ namespace ZENVATRA.Tests
                 Assert.Equal(new[] { "性能基準ランクを選択してください。", "品質評価を確定します。" + Environment.NewLine + "よろしいですか？",
                                      "確定されていた品質評価を解除します。" + Environment.NewLine + "よろしいですか？" }, Ui.Messages);
                 Assert.Equal("", value.GetConfValue("2-1-1"));
+
+                //  下の階層のチェックを付けて外すと、設定のない上の階層は赤のまま（設定済みの青にしない）
+                Jobs.Choose(usr, "Geology_0");
+                Ui.Find<CheckBox>(usr, "chk_Survey1_0").Checked = true;
+                Ui.Find<CheckBox>(usr, "chk_Survey1_0").Checked = false;
+                Assert.Equal(Color.Red, Ui.Find<LinkLabel>(usr, "lnk_Geology_0").LinkColor);
+                Jobs.Choose(usr, "Survey1_1");
+                Ui.Find<CheckBox>(usr, "chk_Survey2_0").Checked = true;
+                Ui.Find<CheckBox>(usr, "chk_Survey2_0").Checked = false;
+                Assert.Equal(Color.Red, Ui.Find<LinkLabel>(usr, "lnk_Survey1_1").LinkColor);
             }
             finally
             {

@@ -88,17 +88,25 @@ namespace ZENVATRA.Tests
         [Fact]
         public void 種類5_日付の誤りと空のシートと参照中のシートの削除を知らせる()
         {
-            FrmMain frm = Jobs.StartWithType1(Path.Combine(Ui.TempDir(), "記録.xlsx"));
+            string dir = Ui.TempDir();
+            string image = Path.Combine(dir, "壊れた.png");
+            File.WriteAllText(image, "PNG ではない");
+            FrmMain frm = Jobs.StartWithType1(Path.Combine(dir, "記録.xlsx"));
             try
             {
                 Jobs.Open(frm, Jobs.TYPE5,
-                    Ui.Dialog<FrmConfType5Set>(f => Ui.Get<TextBox>(Jobs.Type5Sheet(f, 0), "txt_ItemValue_4").Text = "2026/13/01"), Ui.Answer(),
+                    Ui.Dialog<FrmConfType5Set>(f =>
+                    {
+                        Ui.Get<Button>(Jobs.Type5Sheet(f, 0), "btn_ImageSelect").PerformClick();
+                        Ui.Get<TextBox>(Jobs.Type5Sheet(f, 0), "txt_ItemValue_4").Text = "2026/13/01";
+                    }), Ui.Choose(image), Ui.Answer(), Ui.Answer(),
                     Ui.Dialog<FrmConfType5Set>(f => Ui.Get<TextBox>(Jobs.Type5Sheet(f, 0), "txt_ItemValue_4").Text = ""), Ui.Answer(),
                     Ui.Dialog<FrmConfType5Set>(f => Ui.Get<TextBox>(Jobs.Type5Sheet(f, 0), "txt_ItemValue_3").Text = "モデルA"), Ui.Answer("Yes"));
                 Jobs.SetType2(frm, Jobs.TYPE2_1, 0, 0, "B-1", new Dictionary<string, string> { { "SV0000001", "調査" }, { "SV0000003", "1" } });
                 Jobs.Open(frm, Jobs.TYPE5, Ui.Dialog<FrmConfType5Set>(null, "btn_DelSheet"), Ui.Answer(), Ui.Dialog<FrmConfType5Set>(null, "btn_Cancel"));
-                Assert.StartsWith("■シートNo : 1" + Environment.NewLine + Environment.NewLine + "日付又は日時を入力してください。", Ui.Messages[0]);
-                Assert.Equal("■シートNo : 1" + Environment.NewLine + Environment.NewLine + "設定されている項目がありません。", Ui.Messages[1]);
+                Assert.Equal("指定されたファイル ( 壊れた.png ) は画像として読み込めません。", Ui.Messages[0]);
+                Assert.StartsWith("■シートNo : 1" + Environment.NewLine + Environment.NewLine + "日付又は日時を入力してください。", Ui.Messages[1]);
+                Assert.Equal("■シートNo : 1" + Environment.NewLine + Environment.NewLine + "設定されている項目がありません。", Ui.Messages[2]);
                 Assert.Equal("属性情報にて参照先として設定されているシートの為、削除できません。", Ui.Messages.Last());
                 Assert.Equal(1, ((ClsConfType5ConfValue)Jobs.Attrib(frm).GetConfValue(ClsComLib.ConfType.Type5)).GetConfValueSheetNoCount());
             }
@@ -206,6 +214,17 @@ namespace ZENVATRA.Tests
                 Assert.Equal("2026/02/01", type1.GetItemConfValue("CM0000008"));
                 Assert.Equal("神奈川県", type1.GetItemConfValue("CM0000013"));
                 Assert.Equal(ClsComLib.ConfType.Type8, Ui.Get<ClsConfStatus>(frm, "confStatus").ConfType);
+
+                //  空白を含む期間は、開き直して確定しても変わらない
+                Jobs.Open(frm, Jobs.TYPE8, Ui.Dialog<FrmConfType8Set>(f =>
+                {
+                    Ui.Get<TextBox[]>(f, "textBoxes")[2].Text = "令和8年 2月";
+                    Ui.Get<TextBox>(f, "additionalTextBox").Text = "令和8年 3月";
+                }), Ui.Answer("Yes"));
+                string end = null;
+                Jobs.Open(frm, Jobs.TYPE8, Ui.Dialog<FrmConfType8Set>(f => end = Ui.Get<TextBox>(f, "additionalTextBox").Text), Ui.Answer("Yes"));
+                Assert.Equal("令和8年 3月", end);
+                Assert.Equal("令和8年 2月 ～ 令和8年 3月", type8.GetConfValue(2));
             }
             finally
             {

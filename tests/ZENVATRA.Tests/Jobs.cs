@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ClosedXML.Excel;
 
 namespace ZENVATRA.Tests
 {
@@ -20,6 +22,30 @@ namespace ZENVATRA.Tests
         public static ClsAttribInfo Attrib(FrmMain frm)
         {
             return Ui.Get<ClsAttribInfo>(frm, "attribInfo");
+        }
+
+        /// <summary>属性情報定義ファイルを書き換えて起動し（記録シートファイルの指定は任意）、元に戻す</summary>
+        public static FrmMain StartWithDefinition(Action<XLWorkbook> edit, string rec = null, params Action<Form>[] handlers)
+        {
+            string defFile = Path.Combine(Ui.BaseDir, "AttribInfoDef.xlsx");
+            string saved = defFile + ".bak";
+            File.Copy(defFile, saved, true);
+            FrmMain frm = null;
+            try
+            {
+                using (var book = new XLWorkbook(defFile))
+                {
+                    edit(book);
+                    book.Save();
+                }
+                Ui.Run(() => frm = rec == null ? Ui.StartMain() : Ui.StartMain(rec), handlers);
+                return frm;
+            }
+            finally
+            {
+                File.Copy(saved, defFile, true);
+                File.Delete(saved);
+            }
         }
 
         /// <summary>記録シートファイルを指定して起動し、基本情報を設定する</summary>

@@ -129,7 +129,7 @@ namespace ZENVATRA.Tests
                 }
                 Assert.True(File.Exists(rec));
 
-                File.WriteAllLines(link, Enumerable.Range(1, 8).Select(i => "項目" + i).Concat(new[] { "日本測地系２０１１", "平面直角座標系Ⅸ系", "東京湾平均海面" }),
+                File.WriteAllLines(link, Enumerable.Range(1, 10).Select(i => "項目" + i).Concat(new[] { "日本測地系２０１１", "平面直角座標系Ⅸ系", "東京湾平均海面" }),
                                    Encoding.GetEncoding("Shift_JIS"));
                 frm = Ui.StartMain(name);
                 try

@@ -104,6 +104,10 @@ namespace ZENVATRA.Tests
                     {
                         handler(f);
                     }
+                    catch (Exception ex)
+                    {
+                        unexpected.Add("画面の処理で例外：" + ex.Message);
+                    }
                     finally
                     {
                         running--;

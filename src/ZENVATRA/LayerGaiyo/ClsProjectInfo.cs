@@ -31,17 +31,17 @@ namespace ZENVATRA
         /// <summary>
         /// 使用測地系(行番号)
         /// </summary>
-        private const int COM_REC_NO_GEODETIC = 9;
+        private const int COM_REC_NO_GEODETIC = 11;
 
         /// <summary>
         /// 使用座標系(行番号)
         /// </summary>
-        private const int COM_REC_NO_COORDINATE = 10;
+        private const int COM_REC_NO_COORDINATE = 12;
 
         /// <summary>
         /// 標高系(行番号)
         /// </summary>
-        private const int COM_REC_NO_ELEVATION = 11;
+        private const int COM_REC_NO_ELEVATION = 13;
 
 
         /// <summary>

@@ -45,6 +45,7 @@ namespace ZENVATRA
                                                 ,"④"
                                                 ,"⑤"
                                                 ,"⑥"
+                                                ,"⑦"
                                                 ,"⑧"
                                                 ,"⑨"
                                                 ,"⑩"
@@ -875,6 +876,10 @@ namespace ZENVATRA
                               + "指定されたファイルのパス、またはファイル名が長すぎる可能性があります。", COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 return DialogResult.Cancel;
+            }
+            finally
+            {
+                ofd.Dispose();
             }
         }
         

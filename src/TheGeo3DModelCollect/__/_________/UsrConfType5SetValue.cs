@@ -1458,7 +1458,16 @@ namespace ZENVATRA
                         MESSAGE_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
-                imageSet(fileName);
+                try
+                {
+                    imageSet(fileName);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("指定されたファイル ( " + Path.GetFileName(fileName) + " ) は画像として読み込めません。",
+                        MESSAGE_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    return;
+                }
                 // 「クリア」を活性
                 btn_ImageClear.Enabled = true;
             }

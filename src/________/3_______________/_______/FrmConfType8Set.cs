@@ -379,11 +379,11 @@ namespace ZENVATRA
                 if (i == 2)
                 {
                     string originalValue = ConfValue.GetConfValue(i);
-                    string[] values1 = originalValue.Split(' ');
-                    if (values1.Length == 3)
+                    string[] values1 = originalValue.Split(new[] { " ～ " }, StringSplitOptions.None);
+                    if (values1.Length == 2)
                     {
                         textBoxes[i].Text = values1[0];
-                        additionalTextBox.Text = values1[2];
+                        additionalTextBox.Text = values1[1];
                     }
                     else
                     {

@@ -712,12 +712,12 @@ namespace ZENVATRA
             else { this.chk_Geology[this.currentGeologyIndex].Enabled = true; }
 
             // 調査基準１のリンク色が赤色なら、現在の地質の色を赤色に。
-            // そうでなければブルーに
+            // そうでなくブルーがあればブルーに
             if (redFlg)
             {
                 this.lnk_Geology[this.currentGeologyIndex].LinkColor = System.Drawing.Color.Red;
             }
-            else
+            else if (blueFlg)
             {
                 this.lnk_Geology[this.currentGeologyIndex].LinkColor = System.Drawing.Color.Blue;
             }
@@ -747,12 +747,12 @@ namespace ZENVATRA
             else { this.chk_Survey1[this.currentSurvey1Index].Enabled = true;}
 
             // 調査基準２のリンク色が赤色なら、現在の調査基準１の色を赤色に。
-            // そうでなければブルーに
+            // そうでなくブルーがあればブルーに
             if (redFlg)
             {
                 this.lnk_Survey1[this.currentSurvey1Index].LinkColor = System.Drawing.Color.Red;
             }
-            else
+            else if (blueFlg)
             {
                 this.lnk_Survey1[this.currentSurvey1Index].LinkColor = System.Drawing.Color.Blue;
             }
@@ -819,6 +819,7 @@ namespace ZENVATRA
                 this.confStatus.ConfFlag = true;
                 this.confStatus.ConfType = ClsComLib.ConfType.Type3;
             }
+            frmConfType3Set.Dispose();
         }
     }
 }

@@ -368,12 +368,12 @@ namespace ZENVATRA
                             // 項目IDで検索して、対象があれば、入力区分で必須ならはリストに追加しない
                             if (findItem != null)
                             {
-                                // 既存がINPUT、追加がINPUT_REQUIREDの場合はINPUT_REQUIREDに更新する
+                                // 既存がINPUT、追加がINPUT_REQUIREDの場合は追加の項目（INPUT_REQUIRED）に置き換える（定義は共有のため書き換えない）
                                 if (findItem.ItemInputClass == ClsComLib.ItemInputClass.Input)
                                 {
                                     if (item.ItemInputClass == ClsComLib.ItemInputClass.InputRequired)
                                     {
-                                        findItem.ItemInputClass = ClsComLib.ItemInputClass.InputRequired;
+                                        itemList[itemList.IndexOf(findItem)] = item;
                                     }
                                 }
                             }

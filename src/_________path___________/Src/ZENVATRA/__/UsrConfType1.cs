@@ -46,6 +46,7 @@ public class UsrConfType1 : UserControl
             confStatus.ConfFlag = true;
             confStatus.ConfType = ClsComLib.ConfType.Type1;
         }
+        frmConfType1Set.Dispose();
     }
 
     protected override void Dispose(bool disposing)

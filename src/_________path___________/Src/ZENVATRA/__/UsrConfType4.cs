@@ -42,6 +42,7 @@ public class UsrConfType4 : UserControl
             confStatus.ConfFlag = true;
             confStatus.ConfType = ClsComLib.ConfType.Type4;
         }
+        frmConfType4Set.Dispose();
     }
 
     protected override void Dispose(bool disposing)

@@ -50,6 +50,7 @@ public class UsrConfType5 : UserControl
             confStatus.ConfFlag = true;
             confStatus.ConfType = ClsComLib.ConfType.Type5;
         }
+        frmConfType5Set.Dispose();
     }
 
     protected override void Dispose(bool disposing)

@@ -42,6 +42,7 @@ public class UsrConfType6 : UserControl
             confStatus.ConfFlag = true;
             confStatus.ConfType = ClsComLib.ConfType.Type6;
         }
+        frmConfType6Set.Dispose();
     }
 
     protected override void Dispose(bool disposing)

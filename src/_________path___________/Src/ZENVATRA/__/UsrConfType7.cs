@@ -42,6 +42,7 @@ public class UsrConfType7 : UserControl
             confStatus.ConfFlag = true;
             confStatus.ConfType = ClsComLib.ConfType.Type7;
         }
+        frmConfType7Set.Dispose();
     }
 
     protected override void Dispose(bool disposing)

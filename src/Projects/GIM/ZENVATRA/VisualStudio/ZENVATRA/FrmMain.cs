@@ -526,6 +526,7 @@ namespace ZENVATRA
                 if (conLayout != null)
                 {
                     pnl_Menu.Controls.Remove(conLayout);
+                    conLayout.Dispose();
                 }
 
                 //  設定定義の設定値生成
