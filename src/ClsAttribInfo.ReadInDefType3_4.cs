@@ -11,13 +11,13 @@ namespace ZENVATRA
     /// </summary>
     public partial class ClsAttribInfo
     {
-        #region "定義ファイル-系列3読込み"
+        #region "定義ファイル-設定タイプ3読込み"
         /* ---------------------------------------------------------------
-        ■ClsAttribInfo.ReadInDefsheet1CONFTYPE3
-        エクセルブック情報読込み系列3
+        ■ClsAttribInfo.ReadInDefSheet1ConfType3
+        エクセルブック情報読込み設定タイプ3
         属性情報定義ファイル[定義シート1]から入力定義情報を保存する
         引数1：エクセルブック情報
-        引数2：[NCLS_CONFTYPE_INFO]テーブルの読込みレコード情報
+        引数2：設定情報データ
         引数3：チェック有ｏｒ無情報
         ----------------------------------------------------------------*/
         private bool ReadInDefSheet1ConfType3(
@@ -378,14 +378,14 @@ namespace ZENVATRA
 
 
         /* ---------------------------------------------------------------
-        ■ClsAttribInfo.ReadInDefsheet2Confinfo
+        ■ClsAttribInfo.ReadInDefSheet2ConfType3
         【処理概要】
-        　エクセルブック情報読込み系列3
+        　エクセルブック情報読込み設定タイプ3
           属性情報定義ファイル[定義シート2]から凡例情報／補足
           コメント情報を保存する
         【引数】
         　引数1：エクセルブック情報
-        　引数2：[NCLS_CONFTYPE_INFO]テーブルの読込みレコード情報
+        　引数2：設定情報データ
         　引数3：チェック有ｏｒ無情報
         ----------------------------------------------------------------*/
         private bool ReadInDefSheet2ConfType3(
@@ -579,13 +579,13 @@ namespace ZENVATRA
 
 
 
-        #region "定義ファイル-系列4読込み"
+        #region "定義ファイル-設定タイプ4読込み"
         /* ---------------------------------------------------------------
-        ■ClsAttribInfo.ReadInDefsheet1CONFTYPE4
-        エクセルブック情報読込み系列4
+        ■ClsAttribInfo.ReadInDefSheet1ConfType4
+        エクセルブック情報読込み設定タイプ4
         属性情報定義ファイル[定義シート1]から入力定義情報を保存する
         引数1：エクセルブック情報
-        引数2：[NCLS_CONFTYPE_INFO]テーブルの読込みレコード情報
+        引数2：設定情報データ
         引数3：チェック有ｏｒ無情報
         ----------------------------------------------------------------*/
         private bool ReadInDefSheet1ConfType4(
@@ -891,11 +891,11 @@ namespace ZENVATRA
 
 
         /* ---------------------------------------------------------------
-        ■ClsAttribInfo.ReadInDefsheet2CONFTYPE4
-        エクセルブック情報読込み系列4
+        ■ClsAttribInfo.ReadInDefSheet2ConfType4
+        エクセルブック情報読込み設定タイプ4
         属性情報定義ファイル[定義シート2]から項目と解説を保存する
         引数1：エクセルブック情報
-        引数2：[NCLS_CONFTYPE_INFO]テーブルの読込みレコード情報
+        引数2：設定情報データ
         引数3：チェック有ｏｒ無情報
         ----------------------------------------------------------------*/
         private bool ReadInDefSheet2ConfType4(

@@ -84,7 +84,7 @@ namespace ZENVATRA
             }
             // ヘッダ項目に記載されている順番で値を取得し属性情報定義用クラスに設定する
             ClsConfType5InDef confType5InDef = (ClsConfType5InDef)confInfoData.InDefObj;
-            var wcd = new HashSet<string>();
+            var dataNoSet = new HashSet<string>();
 
             int dataNoCol = INDEF_ST2_CONFTYPE5_DATA_POS.Col;
             int dataCommentaryCol = INDEF_ST2_CONFTYPE5_DATA_POS.Col + 1;
@@ -100,7 +100,7 @@ namespace ZENVATRA
                     break;
                 }
                 // ボーリングIDの重複チェック
-                if (wcd.Add(dataNo) == false)
+                if (dataNoSet.Add(dataNo) == false)
                 {
                     MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                     INDEF_ST2_CONFTYPE5_ITEM[0].ItemName + "の値が重複しています。(" + row + "行目)" ,

@@ -510,7 +510,7 @@ namespace ZENVATRA
                     return false;
                 }
             }
-            if (confType3ConfValue.GetConfType3keyCount() != confType3keyCount)
+            if (confType3ConfValue.GetConfType3KeyCount() != confType3keyCount)
             {
                 MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウトの対象地質No/調査基準1No/調査基準2Noの数と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
@@ -524,7 +524,7 @@ namespace ZENVATRA
             string layer1Before = "";
             string layer2Before = "";
             string layer3Before = "";
-            int conteH = -1;
+            int confValueDataIndex = -1;
             string name = "";
             //属性情報の読込　項目部
             //レイアウトチェック
@@ -588,11 +588,11 @@ namespace ZENVATRA
                 else if (header == confType4InDef.GetItemHeader(INDEF_ST1_CONFTYPE4_ITEM3[0].ItemName))
                 {
                     //対象地質数(ヘッダー)
-                    conteH++;
+                    confValueDataIndex++;
                     //地質入力枠の作成
                     confType4ConfValue.AddConfValueData();
                     //ラジオボタンの文字
-                    confType4ConfValue.SetConfValueTitle(conteH, name);
+                    confType4ConfValue.SetConfValueTitle(confValueDataIndex, name);
                 }
                 else
                 {
@@ -636,7 +636,7 @@ namespace ZENVATRA
                         layer3Before = layer3;
                     }
                     string confType4Key = ClsConfType4Com.CreateConfType4Key(layer1, layer2, layer3, style);
-                    confType4ConfValue.SetConfValue(conteH, confType4Key, attribe);
+                    confType4ConfValue.SetConfValue(confValueDataIndex, confType4Key, attribe);
                 }
             }
             return true;

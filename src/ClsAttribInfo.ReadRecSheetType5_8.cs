@@ -21,7 +21,7 @@ namespace ZENVATRA
         private bool ReadRecSheetConfType5(IXLWorksheet sheet, ClsConfType5ConfValue confType5ConfValue)
         {
             // ヘッダ項目位置の項目名をチェック
-            for (int i = 0; i < INDEF_ST1_CONFTYPE5_ITEM.Count<string>(); i++)
+            for (int i = 0; i < INDEF_ST1_CONFTYPE5_ITEM.Count(); i++)
             {
                 ClsPos pos = INDEF_ST1_CONFTYPE5_HEADER_POS[i];
                 if (sheet.Cell(pos.Row, pos.Col).Value.ToString() != INDEF_ST1_CONFTYPE5_ITEM[i])
@@ -312,7 +312,7 @@ namespace ZENVATRA
         private bool ReadRecSheetConfType6(IXLWorksheet sheet, ClsConfType6ConfValue confType6ConfValue)
         {
             // ヘッダ項目位置の項目名をチェック
-            for (int i = 0; i < OUTTMP_ST_CONFTYPE6_ITEM1.Count<ClsItemDef>() - 1; i++)
+            for (int i = 0; i < OUTTMP_ST_CONFTYPE6_ITEM1.Count() - 1; i++)
             {
                 int col = OUTTMP_ST_CONFTYPE6_HEADER1_POS.Col + i;
                 if (sheet.Cell(OUTTMP_ST_CONFTYPE6_HEADER1_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE6_ITEM1[i].ItemName)
@@ -321,7 +321,7 @@ namespace ZENVATRA
                     return false;
                 }
             }
-            for (int i = 0; i < OUTTMP_ST_CONFTYPE6_ITEM2.Count<ClsItemDef>() - 1; i++)
+            for (int i = 0; i < OUTTMP_ST_CONFTYPE6_ITEM2.Count() - 1; i++)
             {
                 int col = OUTTMP_ST_CONFTYPE6_HEADER2_POS.Col + i;
                 if (sheet.Cell(OUTTMP_ST_CONFTYPE6_HEADER2_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE6_ITEM2[i].ItemName)
@@ -330,7 +330,7 @@ namespace ZENVATRA
                     return false;
                 }
             }
-            for (int i = 0; i < OUTTMP_ST_CONFTYPE6_ITEM3.Count<ClsItemDef>() - 1; i++)
+            for (int i = 0; i < OUTTMP_ST_CONFTYPE6_ITEM3.Count() - 1; i++)
             {
                 int col = OUTTMP_ST_CONFTYPE6_HEADER3_POS.Col + i;
                 if (sheet.Cell(OUTTMP_ST_CONFTYPE6_HEADER3_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE6_ITEM3[i].ItemName)
@@ -388,7 +388,7 @@ namespace ZENVATRA
         private bool ReadRecSheetConfType7(IXLWorksheet sheet, ClsConfType7InDef confType7InDef, ClsConfType7ConfValue confType7ConfValue)
         {
             // ヘッダ項目位置の項目名をチェック
-            for (int i = 0; i < INDEF_ST1_CONFTYPE7_ITEM1.Count<ClsItemDef>(); i++)
+            for (int i = 0; i < INDEF_ST1_CONFTYPE7_ITEM1.Count(); i++)
             {
                 int row = INDEF_ST1_CONFTYPE7_HEADER1_POS.Row + i;
                 if (sheet.Cell(row, INDEF_ST1_CONFTYPE7_HEADER1_POS.Col).Value.ToString() != INDEF_ST1_CONFTYPE7_ITEM1[i].ItemName)
@@ -398,7 +398,7 @@ namespace ZENVATRA
                 }
             }
 
-            for (int i = 0; i < INDEF_ST1_CONFTYPE7_ITEM2_1.Count<ClsItemDef>(); i++)
+            for (int i = 0; i < INDEF_ST1_CONFTYPE7_ITEM2_1.Count(); i++)
             {
                 int col = INDEF_ST1_CONFTYPE7_HEADER2_1_POS.Col + i;
                 if (sheet.Cell(INDEF_ST1_CONFTYPE7_HEADER2_1_POS.Row, col).Value.ToString().Replace(Environment.NewLine, "\n").Replace("\n", Environment.NewLine) != confType7InDef.GetItemHeader(INDEF_ST1_CONFTYPE7_ITEM2_1[i].ItemName))
@@ -408,7 +408,7 @@ namespace ZENVATRA
                 }
             }
 
-            for (int i = 0; i < INDEF_ST1_CONFTYPE7_ITEM2_2.Count<ClsItemDef>(); i++)
+            for (int i = 0; i < INDEF_ST1_CONFTYPE7_ITEM2_2.Count(); i++)
             {
                 int col = INDEF_ST1_CONFTYPE7_HEADER2_2_POS.Col + i;
                 if (sheet.Cell(INDEF_ST1_CONFTYPE7_HEADER2_2_POS.Row, col).Value.ToString().Replace(Environment.NewLine, "\n").Replace("\n", Environment.NewLine) != confType7InDef.GetItemHeader(INDEF_ST1_CONFTYPE7_ITEM2_2[i].ItemName))

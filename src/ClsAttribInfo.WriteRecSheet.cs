@@ -457,7 +457,7 @@ namespace ZENVATRA
 
             ws.Rows(1, INDEF_ST1_CONFTYPE4_DATA3_POS.Row + confType4InDef1.Count() - 1).Delete();
 
-            var outcveck1Range = "\"" + string.Join(",", ClsComLib.COM_DATATYPE_CHECK1_ITEM) + "\"";
+            var check1Range = "\"" + string.Join(",", ClsComLib.COM_DATATYPE_CHECK1_ITEM) + "\"";
 
             int lastRow = ws.Column(col6).LastCellUsed().Address.RowNumber;
             for (int rows = INDEF_ST1_CONFTYPE4_DATA3_POS.Row; rows <= lastRow; rows++)
@@ -466,7 +466,7 @@ namespace ZENVATRA
                     ws.Cell(rows, col6).Value.ToString() != "名称"
                     && ws.Cell(rows, col6).Value.ToString() != confType4InDef.GetItemHeader(INDEF_ST1_CONFTYPE4_ITEM3[3].ItemName))
                 {
-                    ws.Cell(rows, col6).DataValidation.List(outcveck1Range, true);
+                    ws.Cell(rows, col6).DataValidation.List(check1Range, true);
                 }
             }
 

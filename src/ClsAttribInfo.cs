@@ -235,43 +235,43 @@ namespace ZENVATRA
                     // Conf_ID 大文字に変換して、半角に変換(入力チェック用)
                     confidC = Strings.StrConv(confidC.ToUpper(), VbStrConv.Narrow, 0);
 
-                    int collIupDx = 0;
+                    int itemIndex = 0;
                     // Conf_IDのチェック
                     if (checkH1.Add(confidC) == false)
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "の値が重複しています。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "の値が重複しています。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
                     //// 入力チェック
-                    collIupDx++;
+                    itemIndex++;
                     // 設定情報のチェック
                     if (confinfC == "")
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "が未設定です。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
                     // 説明文のチェック
-                    collIupDx++;
+                    itemIndex++;
                     if (setumeiC == "")
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "が未設定です。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
                     // 設定タイプのチェック
-                    collIupDx++;
+                    itemIndex++;
                     if (stypeC == "")
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "が未設定です。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
@@ -281,31 +281,31 @@ namespace ZENVATRA
                     if (confType == null)
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "の値が不正です。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "の値が不正です。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     if (confType == ClsComLib.ConfType.Type1 && confidC != "UI0001")
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "の値が不正です。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "の値が不正です。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     if (confType == ClsComLib.ConfType.Type5 && confidC != "UI0006")
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "の値が不正です。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "の値が不正です。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
                     // 入力定義シート１のチェック
-                    collIupDx++;
+                    itemIndex++;
                     if (inDefSh1C == "")
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "が未設定です。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
@@ -313,33 +313,33 @@ namespace ZENVATRA
                     if (!book.TryGetWorksheet(inDefSh1C, out wTemp))
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "で設定されているシートが存在しません。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "で設定されているシートが存在しません。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
                     // 入力定義シート２のチェック
-                    collIupDx++;
+                    itemIndex++;
                     if (confType == ClsComLib.ConfType.Type3 || confType == ClsComLib.ConfType.Type5)
                     {
                         if (inDefSh2C == "")
                         {
                             MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                                CONFINFO_ST_ITEM[collIupDx].ItemName + "が未設定です。(" + row + "行目)",
+                                CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
                                 "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                         if (!book.TryGetWorksheet(inDefSh2C, out wTemp))
                         {
                             MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                                CONFINFO_ST_ITEM[collIupDx].ItemName + "で設定されているシートが存在しません。(" + row + "行目)",
+                                CONFINFO_ST_ITEM[itemIndex].ItemName + "で設定されているシートが存在しません。(" + row + "行目)",
                                 "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                     }
 
                     // 設定タイプ１、２
-                    collIupDx++;
+                    itemIndex++;
                     if (confType == ClsComLib.ConfType.Type1 ||
                         confType == ClsComLib.ConfType.Type2)
                     {
@@ -347,25 +347,25 @@ namespace ZENVATRA
                         if (outTmpShC == "")
                         {
                             MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                                CONFINFO_ST_ITEM[collIupDx].ItemName + "が未設定です。(" + row + "行目)",
+                                CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
                                 "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                         if (!book.TryGetWorksheet(outTmpShC, out wTemp))
                         {
                             MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                                CONFINFO_ST_ITEM[collIupDx].ItemName + "で設定されているシートが存在しません。(" + row + "行目)",
+                                CONFINFO_ST_ITEM[itemIndex].ItemName + "で設定されているシートが存在しません。(" + row + "行目)",
                                 "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                     }
 
                     // 記録シートID
-                    collIupDx++;
+                    itemIndex++;
                     if (recShIdC == "")
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "が未設定です。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
@@ -373,7 +373,7 @@ namespace ZENVATRA
                     if (!checkH2.Add(recShIdC))
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
-                            CONFINFO_ST_ITEM[collIupDx].ItemName + "の値が重複しています。(" + row + "行目)",
+                            CONFINFO_ST_ITEM[itemIndex].ItemName + "の値が重複しています。(" + row + "行目)",
                             "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }

@@ -298,7 +298,7 @@ namespace ZENVATRA
         /// Confデータの数を取得する
         /// </summary>
         /// <returns>Confデータ数</returns>
-        public int GetConfType3keyCount()
+        public int GetConfType3KeyCount()
         {
             return confValueDic.Count();
         }
@@ -308,7 +308,7 @@ namespace ZENVATRA
         /// </summary>
         /// <param name="confType3key">Confデータのキー</param>
         /// <returns>確認結果</returns>
-        public bool IsExistConfType3key(string confType3key)
+        public bool IsExistConfType3Key(string confType3key)
         {
             return confValueDic.ContainsKey(confType3key);
         }

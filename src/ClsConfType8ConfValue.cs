@@ -141,12 +141,12 @@ namespace ZENVATRA
         public void LinkToType1Value(ClsConfType1ConfValue type1Value)
         {
             type1Value.SetItemConfValue("CM0000003", confValueList[1]);
-            string[] tmpKokuban = confValueList[2].Split(new[] { " ～ " }, StringSplitOptions.None);
+            string[] workPeriod = confValueList[2].Split(new[] { " ～ " }, StringSplitOptions.None);
 
-            if (tmpKokuban.Length == 2)
+            if (workPeriod.Length == 2)
             {
-                type1Value.SetItemConfValue("CM0000008", tmpKokuban[0]);
-                type1Value.SetItemConfValue("CM0000009", tmpKokuban[1]);
+                type1Value.SetItemConfValue("CM0000008", workPeriod[0]);
+                type1Value.SetItemConfValue("CM0000009", workPeriod[1]);
             }
 
             type1Value.SetItemConfValue("CM0000005", confValueList[5]);

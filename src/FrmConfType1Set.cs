@@ -288,9 +288,9 @@ namespace ZENVATRA
                 DataGridViewRow row = dgv_List.Rows[rowIndex];
 
                 string itemId = ClsComLib.CnvObjctValueToString(row.Cells["Item_ID"].Value);
-                string setTestValue = ClsComLib.CnvObjctValueToString(row.Cells[dataIndex].Value);
+                string itemValue = ClsComLib.CnvObjctValueToString(row.Cells[dataIndex].Value);
 
-                editConfValue.SetItemConfValue(itemId, setTestValue);
+                editConfValue.SetItemConfValue(itemId, itemValue);
             }
 
             // データリスト再構築（削除する設定値列のカレントセルを解除する）

@@ -227,7 +227,7 @@ namespace ZENVATRA
             Label lbl_headerRank = new Label();
             lbl_headerRank.Name = "lbl_HeaderRank";
             lbl_headerRank.Text = "ランク";
-            lbl_headerRank.Font = new Font("MS UI Gothic", (float)9.75);
+            lbl_headerRank.Font = new Font("MS UI Gothic", 9.75F);
             lbl_headerRank.TextAlign = ContentAlignment.MiddleCenter;
             lbl_headerRank.ForeColor = RANK_LIST_HEADER_FORE_COLOR;
             lbl_headerRank.BackColor = RANK_LIST_HEADER_BACK_COLOR;
@@ -241,7 +241,7 @@ namespace ZENVATRA
             Label lbl_headerContents = new Label();
             lbl_headerContents.Name = "lbl_HeaderContents";
             lbl_headerContents.Text = "内　　　容　　";
-            lbl_headerContents.Font = new Font("MS UI Gothic", (float)9.75);
+            lbl_headerContents.Font = new Font("MS UI Gothic", 9.75F);
             lbl_headerContents.TextAlign = ContentAlignment.MiddleCenter;
             lbl_headerContents.ForeColor = RANK_LIST_HEADER_FORE_COLOR;
             lbl_headerContents.BackColor = RANK_LIST_HEADER_BACK_COLOR;
@@ -265,7 +265,7 @@ namespace ZENVATRA
                 this.rdo_Rank[i] = new RadioButton();
                 this.rdo_Rank[i].Name = "rdo_Rank_" + rankName;
                 this.rdo_Rank[i].Text = rankName;
-                this.rdo_Rank[i].Font = new Font("MS UI Gothic", (float)15.75);
+                this.rdo_Rank[i].Font = new Font("MS UI Gothic", 15.75F);
                 this.rdo_Rank[i].TextAlign = ContentAlignment.MiddleCenter;
                 this.rdo_Rank[i].Appearance = Appearance.Button;
                 this.rdo_Rank[i].ForeColor = RANK_LIST_DATA_FORE_COLOR;
@@ -284,7 +284,7 @@ namespace ZENVATRA
                 txt_Contents[i] = new RichTextBox();
                 txt_Contents[i].Name = "rtb_Contents_" + rankName;
                 txt_Contents[i].Text = this.inDef.GetRank(this.confType3Key, rank);
-                txt_Contents[i].Font = new Font("MS UI Gothic", (float)9.75);
+                txt_Contents[i].Font = new Font("MS UI Gothic", 9.75F);
                 txt_Contents[i].BorderStyle = BorderStyle.None;
                 txt_Contents[i].ForeColor = RANK_LIST_DATA_FORE_COLOR;
                 txt_Contents[i].BackColor = RANK_LIST_DATA_BACK_COLOR;
@@ -355,7 +355,7 @@ namespace ZENVATRA
             Label lbl_headerRank = new Label();
             lbl_headerRank.Name = "lbl_HeaderLegend";
             lbl_headerRank.Text = "ランク";
-            lbl_headerRank.Font = new Font("MS UI Gothic", (float)9);
+            lbl_headerRank.Font = new Font("MS UI Gothic", 9F);
             lbl_headerRank.TextAlign = ContentAlignment.MiddleCenter;
             lbl_headerRank.ForeColor = LEGEND_LIST_HEADER_FORE_COLOR;
             lbl_headerRank.BackColor = LEGEND_LIST_HEADER_BACK_COLOR;
@@ -369,7 +369,7 @@ namespace ZENVATRA
             Label lbl_headerGuideline = new Label();
             lbl_headerGuideline.Name = "lbl_HeaderGuideline";
             lbl_headerGuideline.Text = "品質の目安";
-            lbl_headerGuideline.Font = new Font("MS UI Gothic", (float)9);
+            lbl_headerGuideline.Font = new Font("MS UI Gothic", 9F);
             lbl_headerGuideline.TextAlign = ContentAlignment.MiddleCenter;
             lbl_headerGuideline.ForeColor = LEGEND_LIST_HEADER_FORE_COLOR;
             lbl_headerGuideline.BackColor = LEGEND_LIST_HEADER_BACK_COLOR;
@@ -383,7 +383,7 @@ namespace ZENVATRA
             Label lbl_headerDescription = new Label();
             lbl_headerDescription.Name = "lbl_HeaderDescription";
             lbl_headerDescription.Text = "ランクの説明";
-            lbl_headerDescription.Font = new Font("MS UI Gothic", (float)9);
+            lbl_headerDescription.Font = new Font("MS UI Gothic", 9F);
             lbl_headerDescription.TextAlign = ContentAlignment.MiddleCenter;
             lbl_headerDescription.ForeColor = LEGEND_LIST_HEADER_FORE_COLOR;
             lbl_headerDescription.BackColor = LEGEND_LIST_HEADER_BACK_COLOR;
@@ -404,7 +404,7 @@ namespace ZENVATRA
                 lbl_Rank[i] = new Label();
                 lbl_Rank[i].Name = "rdo_Rank_" + legends[i].Rank.ToString();
                 lbl_Rank[i].Text = legends[i].Rank.ToString();
-                lbl_Rank[i].Font = new Font("MS UI Gothic", (float)9);
+                lbl_Rank[i].Font = new Font("MS UI Gothic", 9F);
                 lbl_Rank[i].TextAlign = ContentAlignment.MiddleCenter;
                 lbl_Rank[i].ForeColor = LEGEND_LIST_DATA_FORE_COLOR_RANK;
                 lbl_Rank[i].BackColor = LEGEND_LIST_DATA_BACK_COLOR_RANK;
@@ -417,7 +417,7 @@ namespace ZENVATRA
                 lbl_Guideline[i] = new RichTextBox();
                 lbl_Guideline[i].Name = "lbl_Guideline_" + legends[i].Rank.ToString();
                 lbl_Guideline[i].Text = legends[i].Guideline;
-                lbl_Guideline[i].Font = new Font("MS UI Gothic", (float)9);
+                lbl_Guideline[i].Font = new Font("MS UI Gothic", 9F);
                 lbl_Guideline[i].ForeColor = LEGEND_LIST_DATA_FORE_COLOR_GUIDELINE;
                 lbl_Guideline[i].BackColor = LEGEND_LIST_DATA_BACK_COLOR_GUIDELINE;
                 lbl_Guideline[i].BorderStyle = BorderStyle.None;
@@ -431,7 +431,7 @@ namespace ZENVATRA
                 lbl_Description[i] = new RichTextBox();
                 lbl_Description[i].Name = "lbl_Guideline_" + legends[i].Rank.ToString();
                 lbl_Description[i].Text = legends[i].Description;
-                lbl_Description[i].Font = new Font("MS UI Gothic", (float)9);
+                lbl_Description[i].Font = new Font("MS UI Gothic", 9F);
                 lbl_Description[i].BorderStyle = BorderStyle.None;
                 lbl_Description[i].ForeColor = LEGEND_LIST_DATA_FORE_COLOR_DESCRIPTION;
                 lbl_Description[i].BackColor = LEGEND_LIST_DATA_BACK_COLOR_DESCRIPTION;
@@ -457,7 +457,7 @@ namespace ZENVATRA
             Label lbl_Comment = new Label();
             lbl_Comment.Name = "lbl_Comment";
             lbl_Comment.Text = comments[0];
-            lbl_Comment.Font = new Font("MS UI Gothic", (float)9);
+            lbl_Comment.Font = new Font("MS UI Gothic", 9F);
             lbl_Comment.TextAlign = ContentAlignment.TopLeft;
             lbl_Comment.ForeColor = Color.Black;
             lbl_Comment.BackColor = SystemColors.Control;

@@ -208,17 +208,17 @@ namespace ZENVATRA
             }
 
             // 属性情報、品質情報で継承シートが参照されているかチェック
-            bool umuConfType2_1 = ConfType2_1ConfValue.IsUsedConfType5();
-            bool umuConfType2_2 = ConfType2_2ConfValue.IsUsedConfType5();
+            bool isUsedConfType2_1 = ConfType2_1ConfValue.IsUsedConfType5();
+            bool isUsedConfType2_2 = ConfType2_2ConfValue.IsUsedConfType5();
 
-            if (umuConfType2_1 | umuConfType2_2)
+            if (isUsedConfType2_1 | isUsedConfType2_2)
             {
                 string errMes = "";
-                if (umuConfType2_1)
+                if (isUsedConfType2_1)
                 {
                     errMes = $"属性情報";
                 }
-                if (umuConfType2_2)
+                if (isUsedConfType2_2)
                 {
                     if ((errMes != ""))
                     {

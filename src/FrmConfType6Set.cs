@@ -324,9 +324,9 @@ namespace ZENVATRA
             {
                 // 1データ列をデータリストに追加(カレントセルは追加しない)
                 AddDataListColumn(false);
-                int curriculamColumn = dgv_List.ColumnCount - 1;
+                int addColumnIndex = dgv_List.ColumnCount - 1;
 
-                dgv_List.Rows[0].Cells[curriculamColumn].Value = ConfValue.GetConfValueTitle(i);
+                dgv_List.Rows[0].Cells[addColumnIndex].Value = ConfValue.GetConfValueTitle(i);
 
                 for (int j = 1; j < dgv_List.RowCount; j++)
                 {
@@ -347,7 +347,7 @@ namespace ZENVATRA
                         value = "";
                     }
 
-                    dgv_List.Rows[j].Cells[curriculamColumn].Value = value;
+                    dgv_List.Rows[j].Cells[addColumnIndex].Value = value;
                 }
             }
         }

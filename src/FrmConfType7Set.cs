@@ -170,7 +170,7 @@ namespace ZENVATRA
 
             for (int i = 0; i < ClsAttribInfo.INDEF_ST1_CONFTYPE7_ITEM2_1.Count(); i++)
             {
-                this.pnl_InputListData.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, (float)ClsAttribInfo.INDEF_ST1_CONFTYPE7_ITEM2_1[i].Width));
+                this.pnl_InputListData.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, ClsAttribInfo.INDEF_ST1_CONFTYPE7_ITEM2_1[i].Width));
             }
             this.pnl_InputListData.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.pnl_InputListData.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));

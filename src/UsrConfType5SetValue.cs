@@ -1018,36 +1018,36 @@ namespace ZENVATRA
         /// <returns>テキストボックス</returns>
         private TextBox CreateTextBox(String no, int width, int height, String text, Panel panel, HorizontalAlignment horizontalAlignment, bool multiline)
         {
-            TextBox TextBox = new TextBox();
-            TextBox.Name = "txt_" + no;
-            TextBox.Text = text;
-            TextBox.Font = new System.Drawing.Font("MS UI Gothic", 9.75f);
-            TextBox.TextAlign = horizontalAlignment;
-            TextBox.ForeColor = ITEM_DATA_FORE_COLOR;
-            TextBox.BackColor = ITEM_DATA_BACK_COLOR;
-            TextBox.Multiline = multiline;
-            TextBox.WordWrap = true;
+            TextBox textBox = new TextBox();
+            textBox.Name = "txt_" + no;
+            textBox.Text = text;
+            textBox.Font = new System.Drawing.Font("MS UI Gothic", 9.75f);
+            textBox.TextAlign = horizontalAlignment;
+            textBox.ForeColor = ITEM_DATA_FORE_COLOR;
+            textBox.BackColor = ITEM_DATA_BACK_COLOR;
+            textBox.Multiline = multiline;
+            textBox.WordWrap = true;
             if (panel != null)
             {
-                TextBox.Padding = new Padding(0, 0, 0, 0);
-                TextBox.Margin = new Padding(0, 0, 0, 0);
-                TextBox.BorderStyle = BorderStyle.None;
-                TextBox.Dock = DockStyle.Fill;
+                textBox.Padding = new Padding(0, 0, 0, 0);
+                textBox.Margin = new Padding(0, 0, 0, 0);
+                textBox.BorderStyle = BorderStyle.None;
+                textBox.Dock = DockStyle.Fill;
 
                 panel.Padding = new Padding(5, 5, 5, 5);
-                panel.BackColor = TextBox.BackColor;
-                TextBox.Location = new Point(0, 0);
-                panel.Controls.Add(TextBox);
+                panel.BackColor = textBox.BackColor;
+                textBox.Location = new Point(0, 0);
+                panel.Controls.Add(textBox);
             }
             else
             {
-                TextBox.Padding = new Padding(3, 3, 3, 3);
-                TextBox.Margin = new Padding(0, 0, 0, 0);
-                TextBox.Width = width;
-                TextBox.Height = height;
-                TextBox.BorderStyle = BorderStyle.FixedSingle;
+                textBox.Padding = new Padding(3, 3, 3, 3);
+                textBox.Margin = new Padding(0, 0, 0, 0);
+                textBox.Width = width;
+                textBox.Height = height;
+                textBox.BorderStyle = BorderStyle.FixedSingle;
             }
-            return TextBox;
+            return textBox;
         }
         /// <summary>
         /// ラジオボタンの作成
@@ -1058,14 +1058,14 @@ namespace ZENVATRA
         /// <returns>ラジオボタン</returns>
         private RadioButton CreateRadioButton(String no, String text, bool checke = false)
         {
-            RadioButton RadioButton = new RadioButton();
-            RadioButton.Name = "rdo_" + no;
-            RadioButton.Text = text;
-            RadioButton.Font = new System.Drawing.Font("MS UI Gothic", 9.75f);
-            RadioButton.AutoSize = true;
-            RadioButton.AutoCheck = false;
-            RadioButton.Checked = checke;
-            return RadioButton;
+            RadioButton radioButton = new RadioButton();
+            radioButton.Name = "rdo_" + no;
+            radioButton.Text = text;
+            radioButton.Font = new System.Drawing.Font("MS UI Gothic", 9.75f);
+            radioButton.AutoSize = true;
+            radioButton.AutoCheck = false;
+            radioButton.Checked = checke;
+            return radioButton;
         }
 
         /// <summary>キーダウンイベント時</summary>
@@ -1152,7 +1152,7 @@ namespace ZENVATRA
         /// <summary>入力時</summary>
         private void Txt_KeyPress(Object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == ClsComSupport.NUM0xD || e.KeyChar == ClsComSupport.NUM0x1B)
+            if (e.KeyChar == (char)Keys.Enter || e.KeyChar == (char)Keys.Escape)
             {
                 e.Handled = true;
             }
@@ -1206,7 +1206,7 @@ namespace ZENVATRA
                 }
 
                 // 時刻を含む場合は日時形式、それ以外は日付形式で表示
-                if ((body.IndexOf(":") >= ClsComSupport.DEC_VAL_0) || (body.IndexOf("時") >= ClsComSupport.DEC_VAL_0) || (body.IndexOf("分") >= ClsComSupport.DEC_VAL_0) || (body.IndexOf("秒") >= ClsComSupport.DEC_VAL_0))
+                if ((body.IndexOf(":") >= 0) || (body.IndexOf("時") >= 0) || (body.IndexOf("分") >= 0) || (body.IndexOf("秒") >= 0))
                 {
                     inputCtrl.Text = dt.ToString("yyyy/MM/dd HH:mm:ss");
                 }
@@ -1380,7 +1380,7 @@ namespace ZENVATRA
                     return false;
                 }
                 // 時刻を含む場合は日時形式、それ以外は日付形式で整形
-                if ((value.IndexOf(":") >= ClsComSupport.DEC_VAL_0) || (value.IndexOf("時") >= ClsComSupport.DEC_VAL_0) || (value.IndexOf("分") >= ClsComSupport.DEC_VAL_0) || (value.IndexOf("秒") >= ClsComSupport.DEC_VAL_0))
+                if ((value.IndexOf(":") >= 0) || (value.IndexOf("時") >= 0) || (value.IndexOf("分") >= 0) || (value.IndexOf("秒") >= 0))
                 {
                     value = chkdt.ToString("yyyy/MM/dd HH:mm:ss");
                 }
