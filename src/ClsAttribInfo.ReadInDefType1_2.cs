@@ -47,7 +47,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + "入力定義シートのレイアウト[縦項目]が不正です。",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -60,7 +60,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + "入力定義シートのレイアウト[横項目]が不正です。",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -88,7 +88,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + INDEF_ST1_CONFTYPE1_2_ITEM2[2].ItemName + "の値が重複しています。(" + rowNum + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
 
                     }
@@ -112,7 +112,7 @@ namespace ZENVATRA
                 cc_Id = ws.Cell(rowNum, idColNum).Value.ToString();
                 cc_Id = Strings.StrConv(cc_Id.ToUpper(), VbStrConv.Narrow);
 
-                if (cc_Id.StartsWith("CM", StringComparison.Ordinal))
+                if (cc_Id.StartsWith(ClsComLib.COM_ITEM_ID_KIND, StringComparison.Ordinal))
                 {
                     refchkList.Add(cc_Id);
                 }
@@ -182,7 +182,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + INDEF_ST1_CONFTYPE1_2_ITEM1[itemNum].ItemName + "が未設定です。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     // 設定情報値不一致チェック
@@ -192,7 +192,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + INDEF_ST1_CONFTYPE1_2_ITEM1[itemNum].ItemName + "の値が設定情報定義シートの内容と一致していません。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -205,7 +205,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + INDEF_ST1_CONFTYPE1_2_ITEM1[itemNum].ItemName + "が未設定です。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -218,7 +218,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + INDEF_ST1_CONFTYPE1_2_ITEM1[itemNum].ItemName + "が未設定です。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     // 重複チェック
@@ -229,7 +229,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + INDEF_ST1_CONFTYPE1_2_ITEM1[itemNum-1].ItemName + ":" + cc_Item_Org + "で"
                             + INDEF_ST1_CONFTYPE1_2_ITEM1[itemNum].ItemName + "の値が重複しています。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -242,7 +242,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + INDEF_ST1_CONFTYPE1_2_ITEM1[itemNum].ItemName + "が未設定です。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     // 重複チェック
@@ -253,7 +253,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + INDEF_ST1_CONFTYPE1_2_ITEM1[itemNum - 2].ItemName + ":" + cc_Item_Org + "で"
                             + INDEF_ST1_CONFTYPE1_2_ITEM1[itemNum].ItemName + "の値が重複しています。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -290,7 +290,7 @@ namespace ZENVATRA
                                     + Environment.NewLine
                                     + Environment.NewLine
                                     + "入力区分の値が不正です。(" + rowNum + "行目 / " + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return false;
                             }
                             else
@@ -320,7 +320,7 @@ namespace ZENVATRA
                                             + Environment.NewLine
                                             + Environment.NewLine
                                             + INDEF_ST1_CONFTYPE1_2_ITEM2[itemNum].ItemName + "が未設定です。(" + rowNum + "行目)",
-                                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                         return false;
                                     }
 
@@ -332,10 +332,10 @@ namespace ZENVATRA
                                             + Environment.NewLine
                                             + Environment.NewLine
                                             + INDEF_ST1_CONFTYPE1_2_ITEM2[itemNum].ItemName + "が未設定です。(" + rowNum + "行目)",
-                                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                         return false;
                                     }
-                                    if (cc_Id2 == "CM0000001")
+                                    if (cc_Id2 == ClsComLib.COM_ITEM_ID)
                                     {
                                         foundCM0000001 = true;
                                     }
@@ -352,7 +352,7 @@ namespace ZENVATRA
                                             + Environment.NewLine
                                             + Environment.NewLine
                                             + INDEF_ST1_CONFTYPE1_2_ITEM2[itemNum].ItemName + "が未設定です。(" + rowNum + "行目)",
-                                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                         return false;
                                     }
                                     ClsComLib.ItemDataType? itemDataType = ClsComLib.CnvItemDataTypeToEnum(cc_ItemData);
@@ -362,13 +362,13 @@ namespace ZENVATRA
                                             + Environment.NewLine
                                             + Environment.NewLine
                                             + INDEF_ST1_CONFTYPE1_2_ITEM2[itemNum].ItemName + "の値が不正です。(" + rowNum + "行目)",
-                                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                         return false;
                                     }
                                     else
                                     {
                                         // CMで始まる項目ではデータ型：CCI_ITEMは許可しない
-                                        if (cc_Id2.StartsWith("CM", StringComparison.Ordinal))
+                                        if (cc_Id2.StartsWith(ClsComLib.COM_ITEM_ID_KIND, StringComparison.Ordinal))
                                         {
                                             if (itemDataType == ClsComLib.ItemDataType.CCI_ITEM)
                                             {
@@ -376,7 +376,7 @@ namespace ZENVATRA
                                                     + Environment.NewLine
                                                     + Environment.NewLine
                                                     + INDEF_ST1_CONFTYPE1_2_ITEM2[itemNum].ItemName + "の値が不正です。(" + rowNum + "行目)",
-                                                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                                 return false;
                                             }
                                         }
@@ -404,7 +404,7 @@ namespace ZENVATRA
                                                 + Environment.NewLine
                                                 + Environment.NewLine
                                                 + INDEF_ST1_CONFTYPE1_2_ITEM2[itemNum].ItemName + "が未設定です。(" + rowNum + "行目)",
-                                                "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                                ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                             return false;
                                         }
                                     }
@@ -421,7 +421,7 @@ namespace ZENVATRA
                                                     + Environment.NewLine
                                                     + Environment.NewLine
                                                     + INDEF_ST1_CONFTYPE1_2_ITEM2[itemNum].ItemName + "の値が不正です。(" + rowNum + "行目)",
-                                                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                                 return false;
 
                                             }
@@ -435,7 +435,7 @@ namespace ZENVATRA
                                                     + Environment.NewLine
                                                     + Environment.NewLine
                                                     + INDEF_ST1_CONFTYPE1_2_ITEM2[itemNum].ItemName + "の値が不正です。(" + rowNum + "行目)",
-                                                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                                 return false;
                                             }
 
@@ -477,7 +477,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + "入力対象の項目がありません。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -488,7 +488,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + "入力対象の項目に共通IDがありません。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     // 参照情報件数チェック（sss_no）
@@ -498,7 +498,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + "データ型：sss_noの項目が複数存在します。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     // 参照情報存在チェック（sss_item）
@@ -508,7 +508,7 @@ namespace ZENVATRA
                             + Environment.NewLine
                             + Environment.NewLine
                             + "データ型：sss_itemの項目に対するデータ型：sss_noの項目が存在しません。(" + ClsComLib.CnvExcelColToName(colNum) + "列目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -534,7 +534,7 @@ namespace ZENVATRA
                     + Environment.NewLine
                     + Environment.NewLine
                     + confInfoData.ConfInfo + "に対する入力定義がありません。",
-                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -547,7 +547,7 @@ namespace ZENVATRA
                     + Environment.NewLine
                     + Environment.NewLine
                     + confInfoData.ConfInfo + "の場合、階層1は2種類でなければなりません。",
-                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
 
                 }
@@ -587,7 +587,7 @@ namespace ZENVATRA
                                 + Environment.NewLine
                                 + Environment.NewLine
                                 + "出力雛形シートのレイアウトが不正です。",
-                                "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                     }
@@ -603,7 +603,7 @@ namespace ZENVATRA
                                 + Environment.NewLine
                                 + Environment.NewLine
                                 + "出力雛形シートのレイアウトが不正です。",
-                                "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                     }

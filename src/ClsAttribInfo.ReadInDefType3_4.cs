@@ -41,7 +41,7 @@ namespace ZENVATRA
                         MessageBox.Show(
                             "属性情報定義ファイル" + Environment.NewLine
                             + Environment.NewLine + sheetName + "シートのレイアウト[共通ID]が不正です。"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         // 中断
                         return false;
@@ -57,7 +57,7 @@ namespace ZENVATRA
                         MessageBox.Show(
                             "属性情報定義ファイル" + Environment.NewLine
                             + Environment.NewLine + sheetName + "シートのレイアウト[明細]が不正です。"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         // 中断
                         return false;
@@ -119,7 +119,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos].ItemName + "が未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -134,7 +134,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos + 1].ItemName + "Noが未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -148,7 +148,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos + 1].ItemName + "Noの値が不正です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -161,7 +161,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos + 1].ItemName + "Noの値が不正です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -176,7 +176,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos].ItemName + "が未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -191,7 +191,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos + 1].ItemName + "Noが未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -204,7 +204,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos + 1].ItemName + "Noの値が不正です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -220,7 +220,7 @@ namespace ZENVATRA
                             "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                             + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos + 1].ItemName + "Noの値が不正です。"
                             + "(" + r.ToString() + "行目)"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         // 中断
                         return false;
@@ -237,7 +237,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos].ItemName + "が未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -253,7 +253,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos].ItemName + "が未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -268,7 +268,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos].ItemName + "が未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -283,7 +283,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos].ItemName + "が未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -298,7 +298,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST1_CONFTYPE3_ITEM2[itemPos].ItemName + "が未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -321,7 +321,7 @@ namespace ZENVATRA
                     MessageBox.Show(
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + "Noが重複しています。(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -359,7 +359,7 @@ namespace ZENVATRA
                 System.Windows.Forms.MessageBox.Show(
                     "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                     + Environment.NewLine + confInfoData.ConfInfo + "に対する入力定義がありません。"
-                    , "3次元地質・地盤モデル継承シート"
+                    , ClsComLib.COM_TITLE
                     , MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                 // 戻り値(ER)
@@ -409,7 +409,7 @@ namespace ZENVATRA
                         MessageBox.Show(
                             "属性情報定義ファイル" + Environment.NewLine
                             + Environment.NewLine + sheetName + "シートのレイアウト[凡例]が不正です。"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         // 中断
                         return false;
@@ -425,7 +425,7 @@ namespace ZENVATRA
                         MessageBox.Show(
                             "属性情報定義ファイル" + Environment.NewLine
                             + Environment.NewLine + sheetName + "シートのレイアウト[補足コメント]が不正です。"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         // 中断
                         return false;
@@ -484,7 +484,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST2_CONFTYPE3_ITEM1[InDef_PosNow].ItemName + "の値が不正です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -501,7 +501,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST2_CONFTYPE3_ITEM1[InDef_PosNow].ItemName + "が未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -517,7 +517,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST2_CONFTYPE3_ITEM1[InDef_PosNow].ItemName + "が未設定です。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;
@@ -609,7 +609,7 @@ namespace ZENVATRA
                         MessageBox.Show(
                             "属性情報定義ファイル" + Environment.NewLine
                             + Environment.NewLine + sheetName + "シートのレイアウト[共通ID]が不正です。"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         // 中断
                         return false;
@@ -625,7 +625,7 @@ namespace ZENVATRA
                         MessageBox.Show(
                             "属性情報定義ファイル" + Environment.NewLine
                             + Environment.NewLine + sheetName + "シートのレイアウト[名称]が不正です。"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         // 中断
                         return false;
@@ -641,7 +641,7 @@ namespace ZENVATRA
                         MessageBox.Show(
                             "属性情報定義ファイル" + Environment.NewLine
                             + Environment.NewLine + sheetName + "シートのレイアウト[明細]が不正です。"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         // 中断
                         return false;
@@ -707,7 +707,7 @@ namespace ZENVATRA
                             "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                             + Environment.NewLine + INDEF_ST1_CONFTYPE4_ITEM3[itemPos].ItemName + "が未設定です。"
                             + "(" + r.ToString() + "行目)"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         
                         return false;
@@ -728,7 +728,7 @@ namespace ZENVATRA
                             "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                             + Environment.NewLine + INDEF_ST1_CONFTYPE4_ITEM3[itemPos].ItemName + "が未設定です。"
                             + "(" + r.ToString() + "行目)"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         
                         return false;
@@ -747,7 +747,7 @@ namespace ZENVATRA
                             "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                             + Environment.NewLine + INDEF_ST1_CONFTYPE4_ITEM3[itemPos].ItemName + "が未設定です。"
                             + "(" + r.ToString() + "行目)"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         
                         return false;
@@ -761,7 +761,7 @@ namespace ZENVATRA
                             "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                             + Environment.NewLine + INDEF_ST1_CONFTYPE4_ITEM3[itemPos].ItemName + "の値が不正です。"
                             + "(" + r.ToString() + "行目)"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         
                         return false;
@@ -780,7 +780,7 @@ namespace ZENVATRA
                             "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                             + Environment.NewLine + INDEF_ST1_CONFTYPE4_ITEM3[itemPos].ItemName + "が未設定です。"
                             + "(" + r.ToString() + "行目)"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         
                         return false;
@@ -792,7 +792,7 @@ namespace ZENVATRA
                             "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                             + Environment.NewLine + INDEF_ST1_CONFTYPE4_ITEM3[itemPos].ItemName + "が未設定です。"
                             + "(" + r.ToString() + "行目)"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         
                         return false;
@@ -842,7 +842,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + "データ種類、チェック対象が重複しています。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     
                     return false;
@@ -872,7 +872,7 @@ namespace ZENVATRA
                 System.Windows.Forms.MessageBox.Show(
                     "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                     + Environment.NewLine + confInfoData.ConfInfo + "の入力定義に有効なチェック項目がありません。"
-                    , "3次元地質・地盤モデル継承シート"
+                    , ClsComLib.COM_TITLE
                     , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 
                 // 戻り値(ER)
@@ -918,7 +918,7 @@ namespace ZENVATRA
                         MessageBox.Show(
                             "属性情報定義ファイル" + Environment.NewLine
                             + Environment.NewLine + sheetName + "シートのレイアウト[項目]が不正です。"
-                            , "3次元地質・地盤モデル継承シート"
+                            , ClsComLib.COM_TITLE
                             , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         // 中断
                         return false;
@@ -967,7 +967,7 @@ namespace ZENVATRA
                         "属性情報定義ファイル [" + sheetName + "]" + Environment.NewLine
                         + Environment.NewLine + INDEF_ST2_CONFTYPE4_ITEM[0].ItemName + "の値が重複しています。"
                         + "(" + r.ToString() + "行目)"
-                        , "3次元地質・地盤モデル継承シート"
+                        , ClsComLib.COM_TITLE
                         , MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // 中断
                     return false;

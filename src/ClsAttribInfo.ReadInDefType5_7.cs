@@ -43,7 +43,7 @@ namespace ZENVATRA
                 {
                     MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
                                       workSheetName + "シートのレイアウト" + "[" + INDEF_ST1_CONFTYPE5_ITEM[idx] + "] が不正です。",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 // 属性情報クラスに定義ファイルの情報を設定する
@@ -77,7 +77,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
                                           workSheetName + "シートのレイアウト" + "[凡例]が不正です。",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -104,7 +104,7 @@ namespace ZENVATRA
                 {
                     MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                     INDEF_ST2_CONFTYPE5_ITEM[0].ItemName + "の値が重複しています。(" + row + "行目)" ,
-                                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 ClsConfType5LegendData confType5LegendData = new ClsConfType5LegendData();
@@ -141,7 +141,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
                                           workSheetName + "シートのレイアウトが不正です。",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -182,12 +182,12 @@ namespace ZENVATRA
                 {
                     MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                     INDEF_ST1_CONFTYPE6_ITEM[idx].ItemName + "の値が重複しています。(" + row + "行目)",
-                                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
 
                 // 共通項目のみ存在チェック
-                if (itemId == "CM0000001")
+                if (itemId == ClsComLib.COM_ITEM_ID)
                 {
                     existsWordItem = true;
                 }
@@ -197,7 +197,7 @@ namespace ZENVATRA
                 {
                     MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                     INDEF_ST1_CONFTYPE6_ITEM[idx].ItemName + "が未設定です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 // ﾃﾞｰﾀ型が空白の場合
@@ -206,7 +206,7 @@ namespace ZENVATRA
                 {
                     MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                     INDEF_ST1_CONFTYPE6_ITEM[idx].ItemName + "が未設定です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 // ﾃﾞｰﾀ型が不正の場合
@@ -215,7 +215,7 @@ namespace ZENVATRA
                 {
                     MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                     INDEF_ST1_CONFTYPE6_ITEM[idx].ItemName + "の値が不正です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 switch (dataType)
@@ -226,7 +226,7 @@ namespace ZENVATRA
                         // 対象外の場合
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                         "対象外の" + INDEF_ST1_CONFTYPE6_ITEM[idx].ItemName + "です。(" + row + "行目)",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     default:
                         break;
@@ -240,7 +240,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                     INDEF_ST1_CONFTYPE6_ITEM[idx].ItemName + "の値が不正です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     switch (itemInput)
@@ -267,14 +267,14 @@ namespace ZENVATRA
             if (tagData.GetConfType6InDefCount() == 0)
             {
                 MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine + confInfoData.ConfInfo + "に対する入力定義がありません。",
-                                 "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                 ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             // 共通IDがない場合
             if (existsWordItem == false)
             {
                 MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine + confInfoData.ConfInfo + "に共通IDがありません。(",
-                                  "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                  ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -305,7 +305,7 @@ namespace ZENVATRA
                     if (workSheet.Cell(OUTTMP_ST_CONFTYPE6_HEADER1_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE6_ITEM1[idx].ItemName)
                     {
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine + "出力雛形シートのレイアウト[共通ID]が不正です。",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -315,7 +315,7 @@ namespace ZENVATRA
                     if (workSheet.Cell(OUTTMP_ST_CONFTYPE6_HEADER2_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE6_ITEM2[idx].ItemName)
                     {
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine + "出力雛形シートのレイアウト[名称]が不正です。",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -325,7 +325,7 @@ namespace ZENVATRA
                     if (workSheet.Cell(OUTTMP_ST_CONFTYPE6_HEADER3_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE6_ITEM3[idx].ItemName)
                     {
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine + "出力雛形シートのレイアウト[明細]が不正です。",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -359,7 +359,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
                                           workSheetName + "シートのレイアウト[共通ID]が不正です。",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -371,7 +371,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
                                           workSheetName + "シートのレイアウト[明細1]が不正です。",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -382,7 +382,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
                                           workSheetName + "シートのレイアウト[明細2]が不正です。",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -403,7 +403,7 @@ namespace ZENVATRA
                             {
                                 MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
                                                   workSheetName + "シートのレイアウト[照査担当]が重複しています。",
-                                                  "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                                  ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return false;
                             }
                         }
@@ -412,7 +412,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
                                           workSheetName + "シートのレイアウト[照査担当]が不正です。",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     if (verifyPersonCol == 0)
@@ -425,7 +425,7 @@ namespace ZENVATRA
                         {
                             MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
                                               workSheetName + "シートのレイアウト[照査担当]が不正です。",
-                                              "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                              ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                     }
@@ -474,7 +474,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                         INDEF_ST1_CONFTYPE7_ITEM2_1[idx].ItemName.Replace(Environment.NewLine, "") + "が未設定です。(" + row + "行目)",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -484,7 +484,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                        INDEF_ST1_CONFTYPE7_ITEM2_1[idx + 2].ItemName.Replace(Environment.NewLine, "") + "が未設定です。(" + (row - 1) + "行目)",
-                                          "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                          ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     checkVerifyItem1 = verifyItem1;
@@ -494,7 +494,7 @@ namespace ZENVATRA
                 {
                     MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                    INDEF_ST1_CONFTYPE7_ITEM2_1[idx - 1].ItemName.Replace(Environment.NewLine, "") + "が未設定です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 idx++;
@@ -503,7 +503,7 @@ namespace ZENVATRA
                 {
                     MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                        INDEF_ST1_CONFTYPE7_ITEM2_1[idx].ItemName.Replace(Environment.NewLine, "") + "が未設定です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 checkVerifyItem2 = verifyContents;
@@ -515,7 +515,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                        INDEF_ST1_CONFTYPE7_ITEM2_2[idx - INDEF_ST1_CONFTYPE7_ITEM2_1.Count()].ItemName.Replace(Environment.NewLine, "") + "が未設定です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -526,7 +526,7 @@ namespace ZENVATRA
                         // 照査対象が不正の場合
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                        INDEF_ST1_CONFTYPE7_ITEM2_2[idx - INDEF_ST1_CONFTYPE7_ITEM2_1.Count()].ItemName.Replace(Environment.NewLine, "") + "の値が不正です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -539,7 +539,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                        INDEF_ST1_CONFTYPE7_ITEM2_2[idx - INDEF_ST1_CONFTYPE7_ITEM2_1.Count()].ItemName.Replace(Environment.NewLine, "") + "が未設定です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -550,7 +550,7 @@ namespace ZENVATRA
                         // 照査照査チェック１が不正の場合
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                        INDEF_ST1_CONFTYPE7_ITEM2_2[idx - INDEF_ST1_CONFTYPE7_ITEM2_1.Count()].ItemName.Replace(Environment.NewLine, "") + "の値が不正です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     if ((verifyTarget == COM_ITEM_INPUT_CLASS_ITEM[2]) && (verifyCheck1 == COM_DATATYPE_CHECK1_ITEM[2]))
@@ -558,7 +558,7 @@ namespace ZENVATRA
                         // 照査照査チェック１が不正の場合
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                        INDEF_ST1_CONFTYPE7_ITEM2_2[idx - INDEF_ST1_CONFTYPE7_ITEM2_1.Count()].ItemName.Replace(Environment.NewLine, "") + "の値が不正です。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     existsVerifyItem1++;
@@ -579,7 +579,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                       "照査項目、照査内容が重複しています。(" + row + "行目)",
-                                      "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                      ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -599,7 +599,7 @@ namespace ZENVATRA
             {
                 MessageBox.Show("属性情報定義ファイル [" + workSheetName + "]" + Environment.NewLine + Environment.NewLine +
                                               confInfoData.ConfInfo + "の入力定義に有効な照査項目がありません。",
-                                              "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                              ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 

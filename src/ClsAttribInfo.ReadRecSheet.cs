@@ -348,7 +348,7 @@ namespace ZENVATRA
                 itemId = Microsoft.VisualBasic.Strings.StrConv(itemId.ToUpper(), Microsoft.VisualBasic.VbStrConv.Narrow, 0);
                 if (itemConf == "")                        //廃止した属性の場合は何もしない
                 {
-                    if (itemId == "CM0000001")
+                    if (itemId == ClsComLib.COM_ITEM_ID)
                     {
                         MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "共通IDの値が設定されていないファイルです。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
@@ -361,7 +361,7 @@ namespace ZENVATRA
                     confType1ConfValue.SetItemConfValue(itemId, itemConf);
                 }
             }
-            if(!confType1ConfValue.IsExistItem("CM0000001"))
+            if(!confType1ConfValue.IsExistItem(ClsComLib.COM_ITEM_ID))
             {
                 MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "共通IDが設定されていないファイルです。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
@@ -406,7 +406,7 @@ namespace ZENVATRA
                 string itemId = sheet.Cell(iRow, colValueEnd).Value.ToString();
                 if (id == "") { break; }                //空白行の場合は何もしない
                 itemId = Microsoft.VisualBasic.Strings.StrConv(itemId.ToUpper(), Microsoft.VisualBasic.VbStrConv.Narrow, 0);
-                if (itemId == "CM0000001") { continue; }        //共通IＤは何もしない
+                if (itemId == ClsComLib.COM_ITEM_ID) { continue; }        //共通IＤは何もしない
 
                 for (int iLoop = 0; iLoop < confType2ConfValueSub.GetConfValueDataCount(); iLoop++)
                 {

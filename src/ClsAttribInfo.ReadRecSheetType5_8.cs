@@ -26,7 +26,7 @@ namespace ZENVATRA
                 ClsPos pos = INDEF_ST1_CONFTYPE5_HEADER_POS[i];
                 if (sheet.Cell(pos.Row, pos.Col).Value.ToString() != INDEF_ST1_CONFTYPE5_ITEM[i])
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[" + INDEF_ST1_CONFTYPE5_ITEM[i] + "]と一致していません。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[" + INDEF_ST1_CONFTYPE5_ITEM[i] + "]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -61,21 +61,21 @@ namespace ZENVATRA
                 {
                     if (int.TryParse(sheet.Cell(i, INDEF_ST1_CONFTYPE5_DATA18_POS.Col).Value.ToString(), out sheetNo) == false)
                     {
-                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "シートNoが不正です。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "シートNoが不正です。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
                     // シートNoが0でないことをチェック
                     if (sheetNo == 0)
                     {
-                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "シートNoが不正です。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "シートNoが不正です。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
                     //同じシートNoが存在する場合はエラー
                     if (confType5ConfValue.IsExistSheetNo(sheetNo) == true)
                     {
-                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "シートNoが重複しています。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "シートNoが重複しています。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -317,7 +317,7 @@ namespace ZENVATRA
                 int col = OUTTMP_ST_CONFTYPE6_HEADER1_POS.Col + i;
                 if (sheet.Cell(OUTTMP_ST_CONFTYPE6_HEADER1_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE6_ITEM1[i].ItemName)
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[共通ID]と一致していません。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[共通ID]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -326,7 +326,7 @@ namespace ZENVATRA
                 int col = OUTTMP_ST_CONFTYPE6_HEADER2_POS.Col + i;
                 if (sheet.Cell(OUTTMP_ST_CONFTYPE6_HEADER2_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE6_ITEM2[i].ItemName)
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[名称]と一致していません。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[名称]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -335,7 +335,7 @@ namespace ZENVATRA
                 int col = OUTTMP_ST_CONFTYPE6_HEADER3_POS.Col + i;
                 if (sheet.Cell(OUTTMP_ST_CONFTYPE6_HEADER3_POS.Row, col).Value.ToString() != OUTTMP_ST_CONFTYPE6_ITEM3[i].ItemName)
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細]と一致していません。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -393,7 +393,7 @@ namespace ZENVATRA
                 int row = INDEF_ST1_CONFTYPE7_HEADER1_POS.Row + i;
                 if (sheet.Cell(row, INDEF_ST1_CONFTYPE7_HEADER1_POS.Col).Value.ToString() != INDEF_ST1_CONFTYPE7_ITEM1[i].ItemName)
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[共通ID]と一致していません。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[共通ID]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -403,7 +403,7 @@ namespace ZENVATRA
                 int col = INDEF_ST1_CONFTYPE7_HEADER2_1_POS.Col + i;
                 if (sheet.Cell(INDEF_ST1_CONFTYPE7_HEADER2_1_POS.Row, col).Value.ToString().Replace(Environment.NewLine, "\n").Replace("\n", Environment.NewLine) != confType7InDef.GetItemHeader(INDEF_ST1_CONFTYPE7_ITEM2_1[i].ItemName))
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細1]と一致していません。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細1]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -413,7 +413,7 @@ namespace ZENVATRA
                 int col = INDEF_ST1_CONFTYPE7_HEADER2_2_POS.Col + i;
                 if (sheet.Cell(INDEF_ST1_CONFTYPE7_HEADER2_2_POS.Row, col).Value.ToString().Replace(Environment.NewLine, "\n").Replace("\n", Environment.NewLine) != confType7InDef.GetItemHeader(INDEF_ST1_CONFTYPE7_ITEM2_2[i].ItemName))
                 {
-                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細2]と一致していません。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[明細2]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -423,14 +423,14 @@ namespace ZENVATRA
             int col2 = INDEF_ST1_CONFTYPE7_HEADER3_POS.Col;
             if (sheet.Cell(row2, col2).Value.ToString().Replace(Environment.NewLine, "\n").Replace("\n", Environment.NewLine) != confType7InDef.GetItemHeader(INDEF_ST1_CONFTYPE7_ITEM3[0].ItemName))
             {
-                MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[照査担当]と一致していません。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[照査担当]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
             col2 = INDEF_ST1_CONFTYPE7_HEADER3_POS.Col + 2;
             if (sheet.Cell(row2, col2).Value.ToString().Replace(Environment.NewLine, "\n").Replace("\n", Environment.NewLine) != confType7InDef.GetItemHeader(INDEF_ST1_CONFTYPE7_ITEM3[2].ItemName))
             {
-                MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[照査担当]と一致していません。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("記録シートファイル [" + sheet.Name + "]" + Environment.NewLine + Environment.NewLine + "属性情報定義ファイルに定義されているレイアウト[照査担当]と一致していません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 

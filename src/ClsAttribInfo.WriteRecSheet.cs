@@ -14,10 +14,10 @@ namespace ZENVATRA
             try
             {
                 using XLWorkbook book = new(XLEventTracking.Disabled);
-                string comId = ((ClsConfType1ConfValue)confInfoDataList[confType1Index].ConfValueObj).GetItemConfValue("CM0000001");
+                string comId = ((ClsConfType1ConfValue)confInfoDataList[confType1Index].ConfValueObj).GetItemConfValue(ClsComLib.COM_ITEM_ID);
                 foreach (ClsConfInfoData confInfoData in confInfoDataList)
                 {
-                    mess.Text = string.Format("{0}の登録確認", confInfoData.ConfInfo);
+                    mess.Text = string.Format(ClsComLib.COM_STS_MESS_SAVE_CONF, confInfoData.ConfInfo);
                     Application.DoEvents();
                     Cursor.Current = Cursors.WaitCursor;
                     switch (confInfoData.ConfType)
@@ -29,7 +29,7 @@ namespace ZENVATRA
                                 string value2 = confType1_2InDef.GetSheetTitle(0, confType1ConfValue.GetInDefDataSelIndex(1));
                                 string value3 = confType1_2InDef.GetSheetTitle(1, confType1ConfValue.GetInDefDataSelIndex(2));
                                 string outTmpSheet = confInfoData.RecSheetId + "_" + value2 + "_" + value3;
-                                mess.Text = string.Format("{0}({1})を登録中です。", confInfoData.ConfInfo, outTmpSheet);
+                                mess.Text = string.Format(ClsComLib.COM_STS_MESS_SAVE_PROC, confInfoData.ConfInfo, outTmpSheet);
                                 Application.DoEvents();
                                 Cursor.Current = Cursors.WaitCursor;
                                 using (XLWorkbook outTmpBook = new(attribInfoDefFile, XLEventTracking.Disabled))
@@ -43,8 +43,8 @@ namespace ZENVATRA
                             {
                                 ClsConfType1_2InDef confType1_2InDef = (ClsConfType1_2InDef)confInfoData.InDefObj;
                                 ClsConfType2ConfValue confType2ConfValue = (ClsConfType2ConfValue)confInfoData.ConfValueObj;
-                                ClsConfType1ConfValue confType1ConfValue = (ClsConfType1ConfValue)GetConfValue("UI0001");
-                                ClsConfType5ConfValue confType5ConfValue = (ClsConfType5ConfValue)GetConfValue("UI0006");
+                                ClsConfType1ConfValue confType1ConfValue = (ClsConfType1ConfValue)GetConfValue(ClsComLib.COM_TYPE1_CONF_ID);
+                                ClsConfType5ConfValue confType5ConfValue = (ClsConfType5ConfValue)GetConfValue(ClsComLib.COM_TYPE5_CONF_ID);
                                 for (int i = 0; i < confType1_2InDef.GetConfType1_2InDefCount(); i++)
                                 {
                                     string level1 = confType1_2InDef.GetLevel1(i);
@@ -54,7 +54,7 @@ namespace ZENVATRA
                                         {
                                             ClsConfType1_2InDefData confType1_2InDefData = confType1_2InDef.GetConfType1_2InDef(i, j);
                                             string outTmpSheet = confInfoData.RecSheetId + "_" + confType1_2InDefData.SheetTitle;
-                                            mess.Text = string.Format("{0}({1})を登録中です。", confInfoData.ConfInfo, outTmpSheet);
+                                            mess.Text = string.Format(ClsComLib.COM_STS_MESS_SAVE_PROC, confInfoData.ConfInfo, outTmpSheet);
                                             Application.DoEvents();
                                             Cursor.Current = Cursors.WaitCursor;
                                             using (XLWorkbook outTmpBook = new(attribInfoDefFile, XLEventTracking.Disabled))
@@ -73,7 +73,7 @@ namespace ZENVATRA
                                 if (confType3ConfValue.GetSetStatus())
                                 {
                                     string inDefSheet = confInfoData.RecSheetId;
-                                    mess.Text = string.Format("{0}({1})を登録中です。", confInfoData.ConfInfo, inDefSheet);
+                                    mess.Text = string.Format(ClsComLib.COM_STS_MESS_SAVE_PROC, confInfoData.ConfInfo, inDefSheet);
                                     Application.DoEvents();
                                     Cursor.Current = Cursors.WaitCursor;
                                     using (XLWorkbook inDefBook1 = new(attribInfoDefFile, XLEventTracking.Disabled))
@@ -91,7 +91,7 @@ namespace ZENVATRA
                                 if (confType4ConfValue.GetConfValueDataCount() > 0)
                                 {
                                     string inDefSheet = confInfoData.RecSheetId;
-                                    mess.Text = string.Format("{0}({1})を登録中です。", confInfoData.ConfInfo, inDefSheet);
+                                    mess.Text = string.Format(ClsComLib.COM_STS_MESS_SAVE_PROC, confInfoData.ConfInfo, inDefSheet);
                                     Application.DoEvents();
                                     Cursor.Current = Cursors.WaitCursor;
                                     using (XLWorkbook inDefBook1 = new(attribInfoDefFile))
@@ -109,7 +109,7 @@ namespace ZENVATRA
                                 if (confType5ConfValue.GetConfValueSheetNoCount() > 0)
                                 {
                                     string inDefSheet = confInfoData.RecSheetId;
-                                    mess.Text = string.Format("{0}({1})を登録中です。", confInfoData.ConfInfo, inDefSheet);
+                                    mess.Text = string.Format(ClsComLib.COM_STS_MESS_SAVE_PROC, confInfoData.ConfInfo, inDefSheet);
                                     Application.DoEvents();
                                     Cursor.Current = Cursors.WaitCursor;
                                     using (XLWorkbook inDefBook1 = new(attribInfoDefFile))
@@ -127,7 +127,7 @@ namespace ZENVATRA
                                 if (confType6ConfValue.GetConfValueDataCount() > 0)
                                 {
                                     string outTmpSheet = confInfoData.RecSheetId;
-                                    mess.Text = string.Format("{0}({1})を登録中です。", confInfoData.ConfInfo, outTmpSheet);
+                                    mess.Text = string.Format(ClsComLib.COM_STS_MESS_SAVE_PROC, confInfoData.ConfInfo, outTmpSheet);
                                     Application.DoEvents();
                                     Cursor.Current = Cursors.WaitCursor;
                                     using (XLWorkbook outTmpBook = new(attribInfoDefFile, XLEventTracking.Disabled))
@@ -145,7 +145,7 @@ namespace ZENVATRA
                                 if (confType7ConfValue.GetConfValueDataCount() > 0)
                                 {
                                     string inDefSheet = confInfoData.RecSheetId;
-                                    mess.Text = string.Format("{0}({1})を登録中です。", confInfoData.ConfInfo, inDefSheet);
+                                    mess.Text = string.Format(ClsComLib.COM_STS_MESS_SAVE_PROC, confInfoData.ConfInfo, inDefSheet);
                                     Application.DoEvents();
                                     Cursor.Current = Cursors.WaitCursor;
                                     using (XLWorkbook inDefBook1 = new(attribInfoDefFile))
@@ -161,7 +161,7 @@ namespace ZENVATRA
                                 _ = (ClsConfType8InDef)confInfoData.InDefObj;
                                 ClsConfType8ConfValue confType8ConfValue = (ClsConfType8ConfValue)confInfoData.ConfValueObj;
                                 string inDefSheet = confInfoData.RecSheetId;
-                                mess.Text = string.Format("{0}({1})を登録中です。", confInfoData.ConfInfo, inDefSheet);
+                                mess.Text = string.Format(ClsComLib.COM_STS_MESS_SAVE_PROC, confInfoData.ConfInfo, inDefSheet);
                                 Application.DoEvents();
                                 Cursor.Current = Cursors.WaitCursor;
                                 using (XLWorkbook inDefBook1 = new(attribInfoDefFile))
@@ -179,12 +179,12 @@ namespace ZENVATRA
                 {
                     Directory.Delete(outModelOverviewPath, true);
                 }
-                mess.Text = "登録終了";
+                mess.Text = ClsComLib.COM_STS_MESS_SAVE_END;
             }
             catch (Exception ex)
             {
-                mess.Text = "登録エラー";
-                _ = MessageBox.Show(ex.Message, "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                mess.Text = ClsComLib.COM_STS_MESS_SAVE_ERR;
+                _ = MessageBox.Show(ex.Message, ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -279,7 +279,7 @@ namespace ZENVATRA
                 ws.Cell(addRow, addId).SetValue(itemList[i].ItemId);
                 for (int j = 0; j < confType2ConfValueSub.GetConfValueDataCount(); j++)
                 {
-                    if (itemList[i].ItemId == "CM0000001")
+                    if (itemList[i].ItemId == ClsComLib.COM_ITEM_ID)
                     {
                         ws.Cell(addRow, startConfValCol + j).SetValue(comId);
                     }

@@ -245,7 +245,7 @@ namespace ZENVATRA
                 for (int j = 0; j < defList.Count(); j++)
                 {
                     // 精度情報は記録しない
-                    if (defList[j].ItemId == "CM0000001")
+                    if (defList[j].ItemId == ClsComLib.COM_ITEM_ID)
                     {
                         continue;
                     }

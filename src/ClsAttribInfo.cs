@@ -154,7 +154,7 @@ namespace ZENVATRA
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message, "3次元地質・地盤モデル継承シート",
+                MessageBox.Show(e.Message, ClsComLib.COM_TITLE,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -177,7 +177,7 @@ namespace ZENVATRA
             // シート存在チェック
             if (!book.TryGetWorksheet(CONFINFO_ST, out IXLWorksheet ws))
             {
-                MessageBox.Show("属性情報定義ファイルに設定情報定義シートが存在しません。", "3次元地質・地盤モデル継承シート",
+                MessageBox.Show("属性情報定義ファイルに設定情報定義シートが存在しません。", ClsComLib.COM_TITLE,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -190,7 +190,7 @@ namespace ZENVATRA
                     CONFINFO_ST_ITEM[i].ItemName)
                 {
                     MessageBox.Show("属性情報定義ファイル" + Environment.NewLine + Environment.NewLine +
-                        "設定情報定義シートのレイアウトが不正です。", "3次元地質・地盤モデル継承シート",
+                        "設定情報定義シートのレイアウトが不正です。", ClsComLib.COM_TITLE,
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
@@ -241,7 +241,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "の値が重複しています。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -252,7 +252,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -262,7 +262,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -272,7 +272,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -282,21 +282,21 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "の値が不正です。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
-                    if (confType == ClsComLib.ConfType.Type1 && confidC != "UI0001")
+                    if (confType == ClsComLib.ConfType.Type1 && confidC != ClsComLib.COM_TYPE1_CONF_ID)
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "の値が不正です。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
-                    if (confType == ClsComLib.ConfType.Type5 && confidC != "UI0006")
+                    if (confType == ClsComLib.ConfType.Type5 && confidC != ClsComLib.COM_TYPE5_CONF_ID)
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "の値が不正です。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -306,7 +306,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     IXLWorksheet wTemp;
@@ -314,7 +314,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "で設定されているシートが存在しません。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -326,14 +326,14 @@ namespace ZENVATRA
                         {
                             MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                                 CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
-                                "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                         if (!book.TryGetWorksheet(inDefSh2C, out wTemp))
                         {
                             MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                                 CONFINFO_ST_ITEM[itemIndex].ItemName + "で設定されているシートが存在しません。(" + row + "行目)",
-                                "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                     }
@@ -348,14 +348,14 @@ namespace ZENVATRA
                         {
                             MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                                 CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
-                                "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                         if (!book.TryGetWorksheet(outTmpShC, out wTemp))
                         {
                             MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                                 CONFINFO_ST_ITEM[itemIndex].ItemName + "で設定されているシートが存在しません。(" + row + "行目)",
-                                "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
                     }
@@ -366,7 +366,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "が未設定です。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                     // 重複チェック
@@ -374,7 +374,7 @@ namespace ZENVATRA
                     {
                         MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                             CONFINFO_ST_ITEM[itemIndex].ItemName + "の値が重複しています。(" + row + "行目)",
-                            "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
 
@@ -399,7 +399,7 @@ namespace ZENVATRA
             {
                 MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                     "設定タイプ1の定義がありません。",
-                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             // 設定タイプ１は１つのみかのチェック
@@ -407,7 +407,7 @@ namespace ZENVATRA
             {
                 MessageBox.Show("属性情報定義ファイル [設定情報定義]" + Environment.NewLine + Environment.NewLine +
                     "設定タイプ1は1つしか定義できません。",
-                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 

@@ -129,7 +129,7 @@ namespace ZENVATRA
             }
             catch (Exception)
             {
-                MessageBox.Show("プロジェクト情報連携ファイル(" + projectInfoLinkFile +  ")の入力に失敗しました。", "3次元地質・地盤モデル継承シート",
+                MessageBox.Show("プロジェクト情報連携ファイル(" + projectInfoLinkFile +  ")の入力に失敗しました。", ClsComLib.COM_TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }

@@ -160,7 +160,7 @@ namespace ZENVATRA
             if (inDef.GetConfType1_2InDefCount() != 2)
             {
                 // 継承シート毎の設定不備のため中止
-                MessageBox.Show(inDef.GetConfInfo() + "の入力定義に不備があります。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(inDef.GetConfInfo() + "の入力定義に不備があります。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
                 return;
             }
@@ -177,7 +177,7 @@ namespace ZENVATRA
 
                 string guid = ClsComLib.GuidToString64(Guid.NewGuid());
 
-                editConfValue.SetItemConfValue("CM0000001", guid);
+                editConfValue.SetItemConfValue(ClsComLib.COM_ITEM_ID, guid);
 
                 if (projectInfo.IsProjectInfoLink())
                 {
@@ -446,7 +446,7 @@ namespace ZENVATRA
                 }
 
                 // 管理No.
-                if (data.ItemId == "CM0000001")
+                if (data.ItemId == ClsComLib.COM_ITEM_ID)
                 {
                     // 編集不可、背景色を変更
                     row.ReadOnly = true;
@@ -632,7 +632,7 @@ namespace ZENVATRA
             if (InputCheck())
             {
                 // システムの確認ダイアログを表示する
-                DialogResult result = MessageBox.Show(inDef.GetConfInfo() + "を確定します。" + Environment.NewLine + "よろしいですか？", "3次元地質・地盤モデル継承シート", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult result = MessageBox.Show(inDef.GetConfInfo() + "を確定します。" + Environment.NewLine + "よろしいですか？", ClsComLib.COM_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                 // 「はい」が押されたときの処理
                 if (result != DialogResult.Yes)
@@ -716,7 +716,7 @@ namespace ZENVATRA
             if (projectInfo.IsUpdateConf())
             {
                 // システムの確認ダイアログを表示する
-                DialogResult result = MessageBox.Show("プロジェクト情報連携ファイルの内容で" + inDef.GetConfInfo() + "を更新します。" + Environment.NewLine + "よろしいですか？", "3次元地質・地盤モデル継承シート", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult result = MessageBox.Show("プロジェクト情報連携ファイルの内容で" + inDef.GetConfInfo() + "を更新します。" + Environment.NewLine + "よろしいですか？", ClsComLib.COM_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                 // 「はい」が押されたときの処理
                 if (result != DialogResult.Yes)

@@ -189,7 +189,7 @@ namespace ZENVATRA
                     row.DefaultCellStyle.BackColor = Color.Lavender;
                 }
                 // Item_ID = CM0000001 は非表示
-                if (item.ItemId == "CM0000001")
+                if (item.ItemId == ClsComLib.COM_ITEM_ID)
                 {
                     row.Visible = false;
                 }
@@ -432,7 +432,7 @@ namespace ZENVATRA
                 return;
             }
             if (MessageBox.Show("カレントのデータ列を削除します。" + Environment.NewLine +
-                    "よろしいですか？", "3次元地質・地盤モデル継承シート",
+                    "よろしいですか？", ClsComLib.COM_TITLE,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             {
                 return;
@@ -452,7 +452,7 @@ namespace ZENVATRA
             if (dataCount > 0)
             {
                 if (MessageBox.Show(inDefData.ConfInfo + "を確定します。" + Environment.NewLine +
-                    "よろしいですか？", "3次元地質・地盤モデル継承シート",
+                    "よろしいですか？", ClsComLib.COM_TITLE,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 {
                     return;
@@ -461,7 +461,7 @@ namespace ZENVATRA
             else
             {
                 if (MessageBox.Show("確定されていた" + inDefData.ConfInfo + "を解除します。" + Environment.NewLine +
-                    "よろしいですか？", "3次元地質・地盤モデル継承シート",
+                    "よろしいですか？", ClsComLib.COM_TITLE,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 {
                     return;
@@ -504,7 +504,7 @@ namespace ZENVATRA
             //---データリスト全データの入力チェック---
             if (dataCount == 0 && ConfValueSub.GetConfValueDataCount() == 0)
             {
-                MessageBox.Show("データ件数が0件です。", "3次元地質・地盤モデル継承シート",
+                MessageBox.Show("データ件数が0件です。", ClsComLib.COM_TITLE,
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
@@ -524,7 +524,7 @@ namespace ZENVATRA
                     {
                         dgv_List.Focus();
                         dgv_List.CurrentCell = row.Cells[column];
-                        MessageBox.Show("見出しが未設定です。", "3次元地質・地盤モデル継承シート",
+                        MessageBox.Show("見出しが未設定です。", ClsComLib.COM_TITLE,
                             MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return false;
                     }
@@ -536,7 +536,7 @@ namespace ZENVATRA
                         itemId = ClsComLib.CnvObjctValueToString(row.Cells["Item_ID"].Value);
                         value = ClsComLib.CnvObjctValueToString(row.Cells[column].Value);
                         //
-                        if (itemId == "CM0000001")
+                        if (itemId == ClsComLib.COM_ITEM_ID)
                         {
                             continue;
                         }

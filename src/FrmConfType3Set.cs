@@ -542,7 +542,7 @@ namespace ZENVATRA
                     // 確定解除
                     if (MessageBox.Show(
                         "確定されていた" + inDef.GetConfType3ConfInfo() + "を解除します。" + Environment.NewLine + "よろしいですか？",
-                        "3次元地質・地盤モデル継承シート", MessageBoxButtons.YesNo,
+                        ClsComLib.COM_TITLE, MessageBoxButtons.YesNo,
                         MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
                     {
                         // 処理終了
@@ -556,7 +556,7 @@ namespace ZENVATRA
                 {
                     // 確定
                     if (MessageBox.Show(
-                        inDef.GetConfType3ConfInfo() + "を確定します。" + Environment.NewLine + "よろしいですか？", "3次元地質・地盤モデル継承シート", MessageBoxButtons.YesNo,
+                        inDef.GetConfType3ConfInfo() + "を確定します。" + Environment.NewLine + "よろしいですか？", ClsComLib.COM_TITLE, MessageBoxButtons.YesNo,
                         MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
                     {
                         // 処理終了
@@ -572,7 +572,7 @@ namespace ZENVATRA
                 {
                     // 確定に失敗した場合
                     MessageBox.Show(
-                        inDef.GetConfType3ConfInfo() + "の確定に失敗しました。。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK,
+                        inDef.GetConfType3ConfInfo() + "の確定に失敗しました。。", ClsComLib.COM_TITLE, MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
 
                     // 処理終了
@@ -596,7 +596,7 @@ namespace ZENVATRA
             if (selCtl == null && this.confValue.GetConfValue(this.confType3Key) == "")
             {
                 MessageBox.Show(
-                   "性能基準ランクを選択してください。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK,
+                   "性能基準ランクを選択してください。", ClsComLib.COM_TITLE, MessageBoxButtons.OK,
                    MessageBoxIcon.Error);
                 return false;
             }

@@ -529,7 +529,7 @@ namespace ZENVATRA
 
             // 最終確認
             if (MessageBox.Show("カレントのデータ列を削除します。" + Environment.NewLine + "よろしいですか？",
-                                "3次元地質・地盤モデル継承シート",
+                                ClsComLib.COM_TITLE,
                                 MessageBoxButtons.YesNo,
                                 MessageBoxIcon.Question) != DialogResult.Yes)
             {
@@ -554,7 +554,7 @@ namespace ZENVATRA
             if (this.dataCount > 0)
             {
                 if (MessageBox.Show(this.inDef.GetConfType4ConfInfo() + "を確定します。" + Environment.NewLine + "よろしいですか？",
-                                    "3次元地質・地盤モデル継承シート",
+                                    ClsComLib.COM_TITLE,
                                     MessageBoxButtons.YesNo,
                                     MessageBoxIcon.Question) != DialogResult.Yes)
                 {
@@ -564,7 +564,7 @@ namespace ZENVATRA
             else
             {
                 if (MessageBox.Show("確定されていた" + this.inDef.GetConfType4ConfInfo() + "を解除します。" + Environment.NewLine + "よろしいですか？",
-                                    "3次元地質・地盤モデル継承シート",
+                                    ClsComLib.COM_TITLE,
                                     MessageBoxButtons.YesNo,
                                     MessageBoxIcon.Question) != DialogResult.Yes)
                 {
@@ -624,7 +624,7 @@ namespace ZENVATRA
                 if (this.ConfValue.GetConfValueDataCount() == 0)
                 {
                     MessageBox.Show("データ件数が0件です。",
-                                    "3次元地質・地盤モデル継承シート",
+                                    ClsComLib.COM_TITLE,
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Error);
                     return false;
@@ -645,7 +645,7 @@ namespace ZENVATRA
                     dgv_List.CurrentCell = row.Cells[col];
 
                     MessageBox.Show("見出しが未設定です。",
-                                    "3次元地質・地盤モデル継承シート",
+                                    ClsComLib.COM_TITLE,
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Error);
                     return false;
@@ -686,7 +686,7 @@ namespace ZENVATRA
                     dgv_List.CurrentCell = dgv_List.Rows[1].Cells[col];
 
                     MessageBox.Show("チェックされている" + this.inDef.GetItemHeader(ClsAttribInfo.INDEF_ST1_CONFTYPE4_ITEM3[0].ItemName) + "がありません。",
-                                    "3次元地質・地盤モデル継承シート",
+                                    ClsComLib.COM_TITLE,
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Error);
                     return false;

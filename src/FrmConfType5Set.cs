@@ -227,14 +227,14 @@ namespace ZENVATRA
                     errMes += "品質情報";
                 }
                 errMes += $"にて参照先として設定されているシートの為、削除できません。";
-                MessageBox.Show(errMes, "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(errMes, ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 return;
             }
 
             // 表示しているモデル記録シートを削除してよいか確認
             var sheetNoStr = tab_ValuePageFrm.TabPages[tab_ValuePageFrm.SelectedIndex].Name;
-            if (MessageBox.Show($"表示しているシート({sheetNoStr})を削除します。{Environment.NewLine}よろしいですか？", "3次元地質・地盤モデル継承シート", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            if (MessageBox.Show($"表示しているシート({sheetNoStr})を削除します。{Environment.NewLine}よろしいですか？", ClsComLib.COM_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             {
                 return;
             }
@@ -297,14 +297,14 @@ namespace ZENVATRA
             {
                 if (tab_ValuePageFrm.TabPages.Count > 0)
                 {
-                    if (MessageBox.Show($"{inDef.GetConfType5ConfInfo()}を確定します。{Environment.NewLine}よろしいですか？", "3次元地質・地盤モデル継承シート", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                    if (MessageBox.Show($"{inDef.GetConfType5ConfInfo()}を確定します。{Environment.NewLine}よろしいですか？", ClsComLib.COM_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     {
                         return;
                     }
                 }
                 else
                 {
-                    if (MessageBox.Show($"確定されていた{inDef.GetConfType5ConfInfo()}を解除します。{Environment.NewLine}よろしいですか？", "3次元地質・地盤モデル継承シート", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                    if (MessageBox.Show($"確定されていた{inDef.GetConfType5ConfInfo()}を解除します。{Environment.NewLine}よろしいですか？", ClsComLib.COM_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     {
                         return;
                     }
@@ -335,7 +335,7 @@ namespace ZENVATRA
         {
             if ((tab_ValuePageFrm.TabPages.Count == 0) && (ConfValue.GetConfValueSheetNoCount() == 0))
             {
-                MessageBox.Show($"シート数が0件です。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show($"シート数が0件です。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -349,7 +349,7 @@ namespace ZENVATRA
                     {
                         tab_ValuePageFrm.SelectedIndex = i;
                         var sheetNo = tab_ValuePageFrm.TabPages[i].Name;
-                        MessageBox.Show($"■{sheetNo}{Environment.NewLine}{Environment.NewLine}{errMes}", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show($"■{sheetNo}{Environment.NewLine}{Environment.NewLine}{errMes}", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }

@@ -213,7 +213,7 @@ namespace ZENVATRA
                 }
 
                 // 改ページフラグ
-                if (data.ItemId == "CM0000001")
+                if (data.ItemId == ClsComLib.COM_ITEM_ID)
                 {
                     rowData.Visible = false;
                 }
@@ -453,7 +453,7 @@ namespace ZENVATRA
             if (MessageBox.Show(
                 "カレントのデータ列を削除します。" + Environment.NewLine
                 + "よろしいですか？",
-                "3次元地質・地盤モデル継承シート",
+                ClsComLib.COM_TITLE,
                 MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question) != DialogResult.Yes)
             {
@@ -479,7 +479,7 @@ namespace ZENVATRA
                 if (MessageBox.Show(
                 this.inDef.GetConfType6ConfInfo() + "を確定します。" + Environment.NewLine
                 + "よろしいですか？",
-                "3次元地質・地盤モデル継承シート",
+                ClsComLib.COM_TITLE,
                 MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question) != DialogResult.Yes)
                 {
@@ -492,7 +492,7 @@ namespace ZENVATRA
                 if (MessageBox.Show(
                 "確定されていた" + this.inDef.GetConfType6ConfInfo() + "を解除します。" + Environment.NewLine
                 + "よろしいですか？",
-                "3次元地質・地盤モデル継承シート",
+                ClsComLib.COM_TITLE,
                 MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question) != DialogResult.Yes)
                 {
@@ -549,7 +549,7 @@ namespace ZENVATRA
                 && ConfValue.GetConfValueDataCount() == 0)
             {
                 MessageBox.Show(
-                    "データ件数が0件です。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    "データ件数が0件です。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -567,7 +567,7 @@ namespace ZENVATRA
                     dgv_List.CurrentCell = rowHeader.Cells[addColumIndex];
 
                     MessageBox.Show(
-                        "見出しが未設定です。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        "見出しが未設定です。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
 
@@ -587,7 +587,7 @@ namespace ZENVATRA
                     string value = ClsComLib.CnvObjctValueToString(dataRow.Cells[addColumIndex].Value);
 
                     // 改頁フラグはチェックしない
-                    if (itemId == "CM0000001")
+                    if (itemId == ClsComLib.COM_ITEM_ID)
                     {
                         continue;
                     }

@@ -1188,7 +1188,7 @@ namespace ZENVATRA
                 MessageBox.Show("日付又は日時を入力してください。" + Environment.NewLine + Environment.NewLine +
                                 "日付 : yyyy/MM/dd形式" + Environment.NewLine +
                                 "日時 : yyyy/MM/dd HH:mm:ss形式",
-                                "3次元地質・地盤モデル継承シート",
+                                ClsComLib.COM_TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 e.Cancel = true;
@@ -1220,7 +1220,7 @@ namespace ZENVATRA
             if (this.InputCheck())
             {
                 if (MessageBox.Show(inDef.GetConfType7ConfInfo() + "を確定します。" + Environment.NewLine +
-                    "よろしいですか？", "3次元地質・地盤モデル継承シート",
+                    "よろしいですか？", ClsComLib.COM_TITLE,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 {
                     return;
@@ -1252,7 +1252,7 @@ namespace ZENVATRA
             {
                 txt_VerifyPerson.Focus();
                 MessageBox.Show( inDef.GetItemHeader(ClsAttribInfo.INDEF_ST1_CONFTYPE7_ITEM3[1].ItemName) + "が未設定です。",
-                    "3次元地質・地盤モデル継承シート",
+                    ClsComLib.COM_TITLE,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -1261,7 +1261,7 @@ namespace ZENVATRA
             {
                 txt_VerifyPersonDate.Focus();
                 MessageBox.Show(inDef.GetItemHeader(ClsAttribInfo.INDEF_ST1_CONFTYPE7_ITEM3[3].ItemName) + "が未設定です。",
-                     "3次元地質・地盤モデル継承シート",
+                     ClsComLib.COM_TITLE,
                      MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -1284,7 +1284,7 @@ namespace ZENVATRA
 
                             txt_VerifyCheck[i].Focus();
                             MessageBox.Show(lblName + "が未設定です。",
-                                "3次元地質・地盤モデル継承シート",
+                                ClsComLib.COM_TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
@@ -1302,7 +1302,7 @@ namespace ZENVATRA
 
                             txt_VerifyCheck[i].Focus();
                             MessageBox.Show(lblName + "が未設定です。",
-                                "3次元地質・地盤モデル継承シート",
+                                ClsComLib.COM_TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
@@ -1322,7 +1322,7 @@ namespace ZENVATRA
 
                             txt_VerifySource[i].Focus();
                             MessageBox.Show(lblName + "が未設定です。",
-                                "3次元地質・地盤モデル継承シート",
+                                ClsComLib.COM_TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
@@ -1338,7 +1338,7 @@ namespace ZENVATRA
 
                             txt_VerifyDate[i].Focus();
                             MessageBox.Show(lblName + "が未設定です。",
-                                "3次元地質・地盤モデル継承シート",
+                                ClsComLib.COM_TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }

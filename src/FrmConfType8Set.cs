@@ -404,7 +404,7 @@ namespace ZENVATRA
                 // 確認
                 if (MessageBox.Show(inDef.GetConfType8ConfInfo() + "を確定します。" + Environment.NewLine +
                     "よろしいですか？",
-                    "3次元地質・地盤モデル継承シート",
+                    ClsComLib.COM_TITLE,
                     MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question) != DialogResult.Yes)
                 {

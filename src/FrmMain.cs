@@ -49,7 +49,7 @@ namespace ZENVATRA
         private void FrmMain_Load(object sender, EventArgs e)
         {
             //  表題
-            this.Text = "3次元地質・地盤モデル継承シート";
+            this.Text = ClsComLib.COM_TITLE;
 
             //  ボタン
             btn_New.Visible = false;
@@ -61,7 +61,7 @@ namespace ZENVATRA
             chk_Back.Visible = false;
 
             //  初期処理中メッセージ表示
-            sts_Mess.Text = "初期処理中です。しばらくお待ちください。";
+            sts_Mess.Text = ClsComLib.COM_STS_MESS_INIT_PROC;
 
             // バージョン表示
             System.Reflection.AssemblyName appname = System.Reflection.Assembly.GetExecutingAssembly().GetName();
@@ -101,7 +101,7 @@ namespace ZENVATRA
                 //  設定ファイルの存在チェック
                 if (!StartupCheck())
                 {
-                    MessageBox.Show("初期処理でエラーが発生しました。" + Environment.NewLine + "プログラムを終了します。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("初期処理でエラーが発生しました。" + Environment.NewLine + "プログラムを終了します。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     //  フォーム閉じる
                     this.Close();
                     return;
@@ -111,8 +111,8 @@ namespace ZENVATRA
                 attribInfo = new ClsAttribInfo();
                 if (!attribInfo.ReadAttribInfoDefFile(attribInfoDefFile))
                 {
-                    sts_Mess.Text = "初期処理エラー";
-                    MessageBox.Show("初期処理でエラーが発生しました。" + Environment.NewLine + "プログラムを終了します。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    sts_Mess.Text = ClsComLib.COM_STS_MESS_INIT_ERR;
+                    MessageBox.Show("初期処理でエラーが発生しました。" + Environment.NewLine + "プログラムを終了します。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     //  フォーム閉じる
                     this.Close();
                     return;
@@ -136,8 +136,8 @@ namespace ZENVATRA
                         //  記録シートファイルを読み込む
                         if (!attribInfo.ReadRecSheetFile(recSheetFile))
                         {
-                            sts_Mess.Text = "初期処理エラー";
-                            MessageBox.Show("初期処理でエラーが発生しました。" + Environment.NewLine + "プログラムを終了します。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            sts_Mess.Text = ClsComLib.COM_STS_MESS_INIT_ERR;
+                            MessageBox.Show("初期処理でエラーが発生しました。" + Environment.NewLine + "プログラムを終了します。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             //  フォーム閉じる
                             this.Close();
                             return;
@@ -149,7 +149,7 @@ namespace ZENVATRA
                     }
 
                     //  表題
-                    this.Text = "3次元地質・地盤モデル継承シート" + "　記録ファイル名：" + Path.GetFileName(recSheetFile);
+                    this.Text = ClsComLib.COM_TITLE + "　記録ファイル名：" + Path.GetFileName(recSheetFile);
 
                     //  プロジェクト情報リンクファイルを読み込む
                     string linkFile = recSheetFile.Substring(0, recSheetFile.Length - ".xlsx".Length) + "_prj.txt";
@@ -158,8 +158,8 @@ namespace ZENVATRA
                         projectInfo.SetProjectInfoLink(linkFile);
                         if (!projectInfo.ReadProjectInfoLinkFile())
                         {
-                            sts_Mess.Text = "初期処理エラー";
-                            MessageBox.Show("初期処理でエラーが発生しました。" + Environment.NewLine + "プログラムを終了します。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            sts_Mess.Text = ClsComLib.COM_STS_MESS_INIT_ERR;
+                            MessageBox.Show("初期処理でエラーが発生しました。" + Environment.NewLine + "プログラムを終了します。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             //  フォーム閉じる
                             this.Close();
                             return;
@@ -215,7 +215,7 @@ namespace ZENVATRA
                 pnl_Menu.Visible = true;
 
                 //  初期処理中メッセージをクリア
-                sts_Mess.Text = "各属性情報を設定してください。";
+                sts_Mess.Text = ClsComLib.COM_STS_MESS_SET_ATTIB;
 
             }
             finally
@@ -237,9 +237,9 @@ namespace ZENVATRA
             if (!File.Exists(confFile))
             {
                 //a. 属性情報の定義の設定ファイルが存在しない場合
-                sts_Mess.Text = "初期処理エラー";
+                sts_Mess.Text = ClsComLib.COM_STS_MESS_INIT_ERR;
                 MessageBox.Show("設定ファイルが存在しません。" + Environment.NewLine + Environment.NewLine +
-                                "【設定ファイル】" + Environment.NewLine + confFile, "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                "【設定ファイル】" + Environment.NewLine + confFile, ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -248,17 +248,17 @@ namespace ZENVATRA
             if (attribInfoDefFile == null)
             {
                 //b. 属性情報の定義ファイルが設定されていない場合
-                sts_Mess.Text = "初期処理エラー";
+                sts_Mess.Text = ClsComLib.COM_STS_MESS_INIT_ERR;
                 MessageBox.Show("設定ファイルに属性情報定義ファイルが設定されていません。" + Environment.NewLine + Environment.NewLine +
-                                "【設定ファイル】" + Environment.NewLine + confFile, "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                "【設定ファイル】" + Environment.NewLine + confFile, ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             if (Path.GetExtension(attribInfoDefFile).ToLower() != ".xlsx")
             {
                 //c. 属性情報の定義ファイルがExcelファイル（拡張子：xlsx）以外の場合
-                sts_Mess.Text = "初期処理エラー";
+                sts_Mess.Text = ClsComLib.COM_STS_MESS_INIT_ERR;
                 MessageBox.Show("属性情報定義ファイルはExcel形式[拡張子:xlsx]のファイルを指定してください。" + Environment.NewLine + Environment.NewLine +
-                                "【属性情報定義ファイル】" + Environment.NewLine + attribInfoDefFile, "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                "【属性情報定義ファイル】" + Environment.NewLine + attribInfoDefFile, ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             FileInfo fi = new FileInfo(confFile);
@@ -266,9 +266,9 @@ namespace ZENVATRA
             if (!File.Exists(attribInfoDefFile))
             {
                 //d. 属性情報の定義ファイルが存在しない場合
-                sts_Mess.Text = "初期処理エラー";
+                sts_Mess.Text = ClsComLib.COM_STS_MESS_INIT_ERR;
                 MessageBox.Show("属性情報定義ファイルが存在しません。" + Environment.NewLine + Environment.NewLine +
-                                "【属性情報定義ファイル】" + Environment.NewLine + attribInfoDefFile, "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                "【属性情報定義ファイル】" + Environment.NewLine + attribInfoDefFile, ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -286,8 +286,8 @@ namespace ZENVATRA
                 if (Path.GetExtension(recSheetFile).ToLower() != ".xlsx")
                 {
                     //  記録シートファイルがExcelファイル（拡張子：xlsx）以外の場合
-                    sts_Mess.Text = "初期処理エラー";
-                    MessageBox.Show("記録シートファイルはExcel形式[拡張子:xlsx]のファイルを指定してください。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    sts_Mess.Text = ClsComLib.COM_STS_MESS_INIT_ERR;
+                    MessageBox.Show("記録シートファイルはExcel形式[拡張子:xlsx]のファイルを指定してください。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 if (recSheetDir == "")
@@ -324,7 +324,7 @@ namespace ZENVATRA
             {
                 DialogResult result;
                 result = MessageBox.Show("確定後の設定内容が記録シートファイルに登録されていません。" + Environment.NewLine
-                                       + "終了してよろしいですか？", "3次元地質・地盤モデル継承シート", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+                                       + "終了してよろしいですか？", ClsComLib.COM_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 if (result != DialogResult.Yes)
                 {
                     e.Cancel = true;
@@ -509,8 +509,8 @@ namespace ZENVATRA
                 ClsConfType6ConfValue confType6_ConfValue;
                 ClsConfType7ConfValue confType7_ConfValue;
                 ClsConfType8ConfValue confType8_ConfValue;
-                ClsConfType2ConfValue confType2INDef;
-                ClsConfType2ConfValue confType3INDef;
+                ClsConfType2ConfValue confType2_1ConfValue;
+                ClsConfType2ConfValue confType2_2ConfValue;
                 UsrConfType1 usrConfType1;
                 UsrConfType2 usrConfType2;
                 UsrConfType3 usrConfType3;
@@ -550,8 +550,8 @@ namespace ZENVATRA
                     confType1_2_InDef = (ClsConfType1_2InDef)data.InDefObj;
                     confType2_ConfValue = (ClsConfType2ConfValue)data.ConfValueObj;
                     confType2_ConfValue.RecSheetFile = this.recSheetFile;
-                    confType1_ConfValue = (ClsConfType1ConfValue)attribInfo.GetConfValue("UI0001");
-                    confType5_ConfValue = (ClsConfType5ConfValue)attribInfo.GetConfValue(("UI0006"));
+                    confType1_ConfValue = (ClsConfType1ConfValue)attribInfo.GetConfValue(ClsComLib.COM_TYPE1_CONF_ID);
+                    confType5_ConfValue = (ClsConfType5ConfValue)attribInfo.GetConfValue(ClsComLib.COM_TYPE5_CONF_ID);
                     usrConfType2 = new UsrConfType2(data.Explanation, confType1_2_InDef, confType2_ConfValue, confType1_ConfValue, confType5_ConfValue, confStatus);
                     rowHeight = usrConfType2.Height;
                     usrConfType2.Anchor = AnchorStyles.Left | AnchorStyles.Right;
@@ -589,9 +589,9 @@ namespace ZENVATRA
                     //  局所座標系と世界座標系の関係
                     confType5_InDef = (ClsConfType5InDef)data.InDefObj;
                     confType5_ConfValue = (ClsConfType5ConfValue)data.ConfValueObj;
-                    confType2INDef = (ClsConfType2ConfValue)attribInfo.GetConfValue("UI0002");
-                    confType3INDef = (ClsConfType2ConfValue)attribInfo.GetConfValue("UI0003");
-                    usrConfType5 = new UsrConfType5(data.Explanation, confType5_InDef, confType5_ConfValue, confType2INDef, confType3INDef, confStatus);
+                    confType2_1ConfValue = (ClsConfType2ConfValue)attribInfo.GetConfValue(ClsComLib.COM_TYPE2_1_CONF_ID);
+                    confType2_2ConfValue = (ClsConfType2ConfValue)attribInfo.GetConfValue(ClsComLib.COM_TYPE2_2_CONF_ID);
+                    usrConfType5 = new UsrConfType5(data.Explanation, confType5_InDef, confType5_ConfValue, confType2_1ConfValue, confType2_2ConfValue, confStatus);
                     rowHeight = usrConfType5.Height;
                     usrConfType5.Anchor = AnchorStyles.Left | AnchorStyles.Right;
                     usrConfType5.Enabled = false;
@@ -684,7 +684,7 @@ namespace ZENVATRA
                     ClsConfInfoData confType1Data = attribInfo.GetConfInfoData(confType1MenuIndex);
                     if (!((ClsConfType1ConfValue)confType1Data.ConfValueObj).GetSetStatus())
                     {
-                        MessageBox.Show(confType1Data.ConfInfo + "が設定されていません。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(confType1Data.ConfInfo + "が設定されていません。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
                 }
@@ -693,7 +693,7 @@ namespace ZENVATRA
                     //  起動時引数（記録シートファイル名）
                     if (recSheetFile == "")
                     {
-                        MessageBox.Show("記録シートファイルが指定されていません。" + Environment.NewLine + "「新規作成」又は「開く」にて記録シートファイルを指定してください。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("記録シートファイルが指定されていません。" + Environment.NewLine + "「新規作成」又は「開く」にて記録シートファイルを指定してください。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
                 }
@@ -764,7 +764,7 @@ namespace ZENVATRA
             //  入力中チェック
             if (((ClsConfType1ConfValue)attribInfo.GetConfInfoData(confType1MenuIndex).ConfValueObj).GetSetStatus())
             {
-                if (MessageBox.Show("設定中の内容が破棄されますが、よろしいですか？", "3次元地質・地盤モデル継承シート",
+                if (MessageBox.Show("設定中の内容が破棄されますが、よろしいですか？", ClsComLib.COM_TITLE,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 {
                     return;
@@ -781,13 +781,13 @@ namespace ZENVATRA
                 //  ファイルのチェック
                 if (Path.GetExtension(selFilePath).ToLower() != ".xlsx")
                 {
-                    MessageBox.Show("記録シートファイルはExcelファイル(*.xlsx)を指定してください。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイルはExcelファイル(*.xlsx)を指定してください。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 if (File.Exists(selFilePath))
                 {
                     MessageBox.Show("指定されたファイル名 ( " + Path.GetFileName(selFilePath) + " ) は既に存在します。" + Environment.NewLine +
-                        "別のファイル名を指定してください。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        "別のファイル名を指定してください。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
@@ -800,7 +800,7 @@ namespace ZENVATRA
                 recSheetFile = selFilePath;
 
                 //  表題
-                this.Text = "3次元地質・地盤モデル継承シート" + "　記録シートファイル：" + Path.GetFileName(recSheetFile);
+                this.Text = ClsComLib.COM_TITLE + "　記録シートファイル：" + Path.GetFileName(recSheetFile);
 
                 //  設定データの初期化
                 attribInfo.InitConfValue();
@@ -825,7 +825,7 @@ namespace ZENVATRA
             //  入力中チェック
             if (((ClsConfType1ConfValue)attribInfo.GetConfInfoData(confType1MenuIndex).ConfValueObj).GetSetStatus())
             {
-                if (MessageBox.Show("設定中の内容が破棄されますが、よろしいですか？", "3次元地質・地盤モデル継承シート",
+                if (MessageBox.Show("設定中の内容が破棄されますが、よろしいですか？", ClsComLib.COM_TITLE,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 {
                     return;
@@ -843,13 +843,13 @@ namespace ZENVATRA
                 //  ファイルのチェック
                 if (Path.GetExtension(selFilePath).ToLower() != ".xlsx")
                 {
-                    MessageBox.Show("記録シートファイルはExcelファイル(*.xlsx)を指定してください。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("記録シートファイルはExcelファイル(*.xlsx)を指定してください。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 if (!File.Exists(selFilePath))
                 {
                     MessageBox.Show("指定されたファイル ( " + Path.GetFileName(selFilePath) + " ) が見つかりません。" + Environment.NewLine +
-                        "ファイル名を確認してください。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        "ファイル名を確認してください。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
@@ -859,8 +859,8 @@ namespace ZENVATRA
                 //  記録シートファイルを読み込む
                 if (!attribInfo.ReadRecSheetFile(selFilePath))
                 {
-                    sts_Mess.Text = "初期処理エラー";
-                    MessageBox.Show("初期処理でエラーが発生しました。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    sts_Mess.Text = ClsComLib.COM_STS_MESS_INIT_ERR;
+                    MessageBox.Show("初期処理でエラーが発生しました。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
@@ -872,9 +872,9 @@ namespace ZENVATRA
                 recSheetFile = selFilePath;
 
                 //  初期処理中メッセージをクリア
-                sts_Mess.Text = "各属性情報を設定してください。";
+                sts_Mess.Text = ClsComLib.COM_STS_MESS_SET_ATTIB;
                 //  表題
-                this.Text = "3次元地質・地盤モデル継承シート" + "　記録シートファイル：" + Path.GetFileName(recSheetFile);
+                this.Text = ClsComLib.COM_TITLE + "　記録シートファイル：" + Path.GetFileName(recSheetFile);
 
                 //  メニュー追加処理
                 AddMenuProc();
@@ -899,12 +899,12 @@ namespace ZENVATRA
             {
                 //- 未設定の場合は処理中止
                 MessageBox.Show(confType1Data.ConfInfo + "が設定されていません。",
-                    "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
             if (MessageBox.Show("設定内容を記録シートファイルに登録します。" + Environment.NewLine +
-                "よろしいですか？", "3次元地質・地盤モデル継承シート", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                "よろしいですか？", ClsComLib.COM_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             {
                 return;
             }
@@ -927,7 +927,7 @@ namespace ZENVATRA
                 //  記録シートが既存の場合、バックアップを作成
                 try
                 {
-                    sts_Mess.Text = "既存ファイルのバックアップ作成";
+                    sts_Mess.Text = ClsComLib.COM_STS_MESS_SAVE_BACK;
                     string recSheetDir = Path.GetDirectoryName(recSheetFile);
                     string recSheetFileName = Path.GetFileNameWithoutExtension(recSheetFile);
                     string recSheetExt = Path.GetExtension(recSheetFile);
@@ -937,8 +937,8 @@ namespace ZENVATRA
                 }
                 catch (System.Exception ex)
                 {
-                    sts_Mess.Text = "既存ファイルのバックアップ作成エラー";
-                    MessageBox.Show(ex.Message, "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    sts_Mess.Text = ClsComLib.COM_STS_MESS_SAVE_BACK_ERR;
+                    MessageBox.Show(ex.Message, ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     //  画面を使用可にする
                     pnl_Main.Enabled = true;
                     pnl_Scroll.Enabled = true;
@@ -961,7 +961,7 @@ namespace ZENVATRA
                     chk_Back.Visible = true;
                 }
 
-                MessageBox.Show("記録シートファイルに登録しました。", "3次元地質・地盤モデル継承シート", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("記録シートファイルに登録しました。", ClsComLib.COM_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
 
             //  画面を使用可にする
@@ -974,7 +974,7 @@ namespace ZENVATRA
             chk_Back.Enabled = true;
 
             //  メッセージ表示
-            sts_Mess.Text = "各属性情報を設定してください。";
+            sts_Mess.Text = ClsComLib.COM_STS_MESS_SET_ATTIB;
 
             //  確定後情報をクリア
             confStatus.ConfFlag = false;
@@ -994,7 +994,7 @@ namespace ZENVATRA
             {
                 DialogResult result;
                 result = MessageBox.Show("確定後の設定内容が記録シートファイルに登録されていません。" + Environment.NewLine
-                                       + "終了してよろしいですか？", "3次元地質・地盤モデル継承シート", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+                                       + "終了してよろしいですか？", ClsComLib.COM_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 if (result != DialogResult.Yes)
                 {
                     return;

@@ -26,7 +26,7 @@ namespace ZENVATRA
         // 1７の行高定義
         private const int ITEM_DATA17_ROW_HEIGHT = 250;
         // メッセージボックスの表題
-        private const string MESSAGE_CAPTION = "3次元地質・地盤モデル継承シート";
+        private const string MESSAGE_CAPTION = ClsComLib.COM_TITLE;
         // シート定義
         private ClsConfType5InDef inDef;
 
