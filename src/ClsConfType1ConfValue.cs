@@ -14,7 +14,7 @@ namespace ZENVATRA
         private Dictionary<string, string> confValueDic;
 
         /// <summary>
-        /// 設定シートデータ_レコード交換フロッピィシート格納先プロパティ
+        /// 設定シートデータ_記録シートファイル格納先プロパティ
         /// </summary>
         public string RecSheetFile { set { recSheetFile = value; } get { return recSheetFile; } }
 

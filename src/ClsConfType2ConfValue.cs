@@ -12,7 +12,7 @@ namespace ZENVATRA
         private Dictionary<string, List<ClsConfType2ConfValueSub>> confType2ConfValueSubListDic;
 
         /// <summary>
-        /// 設定シートデータ_レコード交換フロッピィシート格納用（種類2用）
+        /// 設定シートデータ_記録シートファイル格納用（種類2用）
         /// </summary>
         public string RecSheetFile { set { recSheetFile = value; } get { return recSheetFile; } }
 
